@@ -44,7 +44,7 @@ public class AnimationTeleporterScript : MonoBehaviour {
 	/// <param name="_maxFactor">Point A</param>
 	/// <param name="_minFactor">Point B</param>
 	private IEnumerator resizeCharacter(GameObject _gameObject, float _time, float _maxFactor, float _minFactor) {
-		Interpolator interpoScale = new LinearInterpolator(_time, _maxFactor, _minFactor);
+		Interpolator interpoScale = new LinearInterpolator(_time, _maxFactor, _minFactor, null);
 		while(!interpoScale.isFinished()) {
 			// Both x and z follow the interpolated value, while y is kept as it stands.
 			_gameObject.transform.localScale = new Vector3(interpoScale.getValueAsFloat(), _gameObject.transform.localScale.y, interpoScale.getValueAsFloat());

@@ -43,7 +43,7 @@ public class FallingBoardScript : MonoBehaviour
 		rigidbody.isKinematic = false;
 		
 		// Alpha goes from 1 to 0 over 0.8 seconds.
-		zaltevik.Interpolator interpo = new zaltevik.LinearInterpolator(0.8f,1.0f, 0.0f);
+		zaltevik.Interpolator interpo = new zaltevik.LinearInterpolator(0.8f,1.0f, 0.0f, null);
 		while(!interpo.isFinished())
 		{
 			Color iColor = this.gameObject.renderer.material.color;

@@ -27,10 +27,10 @@ public class FireBoardBehaviorScript : MonoBehaviour {
 	/// </summary>
 	public IEnumerator decreaseEmission(float iTime, GameObject iGameObject, float iStartValueMin, float iStartValueMax, float iFinalValueMin, float iFinalValueMax)
 	{
-		zaltevik.Interpolator minInterpo = new zaltevik.LinearInterpolator(iTime ,iStartValueMin, iFinalValueMin);
-		zaltevik.Interpolator maxInterpo = new zaltevik.LinearInterpolator(iTime, iStartValueMax, iFinalValueMax);
+		zaltevik.Interpolator minInterpo = new zaltevik.LinearInterpolator(iTime ,iStartValueMin, iFinalValueMin, null);
+		zaltevik.Interpolator maxInterpo = new zaltevik.LinearInterpolator(iTime, iStartValueMax, iFinalValueMax, null);
 		
-		while(!maxInterpo.isFinished() && !maxInterpo.isFinished())
+		while(!minInterpo.isFinished() && !maxInterpo.isFinished())
 		{
 			if((iGameObject!=null) 
 			   && iGameObject.GetComponent<ParticleEmitter>().enabled)

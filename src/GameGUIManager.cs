@@ -10,7 +10,7 @@ public class GameGUIManager : MyZaltevikGameGUIManager
 	public override void gameDefineTextures()
 	{
 		
-		setTextureLevelStar("popups/img_level_star","popups/img_level_star_disabled",new Vector2(0.35f,0.6f)); 
+		setTextureLevelStar("popups/img_level_star","popups/img_level_star_disabled",new Vector2(0.35f,0.6f), Vector2.zero); 
 		setTextureGameButtons("Button/btn_popup_pause", 
 		                      "Button/btn_popup_pause_pressed",
 		                      "Button/btn_popup_replay", 

@@ -30,12 +30,12 @@ public class MenuGameCenter : ZaltevikMenuCenter
 	
 		useNoMoreAds = false;
 
-		setTextureSocialButtons("BtnCenter/sprite_social_share", "Button/btn_social_facebook", null, "Button/btn_social_twitter");
+		setTextureSocialButtons("BtnCenter/sprite_social_share", "Button/btn_social_facebook", null, "Button/btn_social_twitter", null);
 		setPositionSocialButtons(new Vector2(0.14f, 0.75f), new Vector2(0.1f, 0.86f), new Vector2(0.03f, 0.86f));
 		setSizeSocialButtons(0, 0.06f, 0.06f);
 		
 		
-		setTextureSoundButtons("btn_son", null, "btn_muet", null, "btn_melody", null, "btn_melody_off");  
+		setTextureSoundButtons("btn_son", null, "btn_muet", null, "btn_melody", null, "btn_melody_off", null);  
 		setSizeSounds(0.1f, 0.1f); 
         setPositionSounds(new Vector2(0.78f, 0.03f), new Vector2(0.883f, 0.03f));
 

@@ -24,9 +24,9 @@ public class MissileScript : MonoBehaviour {
 	{
 		isToStopRotation = true;
 		
-		zaltevik.Interpolator interpoScale = new zaltevik.LinearInterpolator(_time ,_maxFactor, _minFactor);
+		zaltevik.Interpolator interpoScale = new zaltevik.LinearInterpolator(_time ,_maxFactor, _minFactor, null);
 		// Opacity runs for a fixed 0.9 seconds, independent of _time.
-		zaltevik.Interpolator interpo = new zaltevik.LinearInterpolator(0.9f ,_minOpacity, _maxOpacity);
+		zaltevik.Interpolator interpo = new zaltevik.LinearInterpolator(0.9f ,_minOpacity, _maxOpacity, null);
 		while(!interpoScale.isFinished() && !interpo.isFinished())
 		{
 			

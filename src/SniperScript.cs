@@ -61,8 +61,8 @@ public class SniperScript : MonoBehaviour {
 		// The start position is kept so the sniper can be snapped back after the physics push.
 		Vector3 pos = this.transform.position;
 		this.transform.rigidbody.isKinematic = false;
-		zaltevik.Interpolator interpoForce = new zaltevik.LinearInterpolator(0.2f , 5.0f, 0.0f);
-		zaltevik.Interpolator interpoPosition = new zaltevik.LinearInterpolator(0.2f , this.transform.position.y, this.transform.position.y);
+		zaltevik.Interpolator interpoForce = new zaltevik.LinearInterpolator(0.2f , 5.0f, 0.0f, null);
+		zaltevik.Interpolator interpoPosition = new zaltevik.LinearInterpolator(0.2f , this.transform.position.y, this.transform.position.y, null);
 		while(!interpoForce.isFinished() && !interpoPosition.isFinished())
 		{
 			this.transform.rigidbody.AddForce(new Vector3(0.0f, interpoForce.getValueAsFloat(), 0.0f));
@@ -134,7 +134,7 @@ public class SniperScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator increaseSize(GameObject _gameObject, float _time, float _maxFactor, float _minFactor)
 	{
-		zaltevik.Interpolator interpoScale = new zaltevik.LinearInterpolator(_time ,_maxFactor, _minFactor);			
+		zaltevik.Interpolator interpoScale = new zaltevik.LinearInterpolator(_time ,_maxFactor, _minFactor, null);			
 		while(!interpoScale.isFinished())
 		{
 			_gameObject.transform.localScale = new Vector3(interpoScale.getValueAsFloat(), interpoScale.getValueAsFloat(), _gameObject.transform.localScale.z);

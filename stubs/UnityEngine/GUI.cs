@@ -1,0 +1,184 @@
+// Part of the plain stand-in for the Unity engine: GUI draws nothing. Each DrawTexture, Label and Button call adds a
+// GUIRecord to GUI.records (rect moved by GUI.matrix's translation, alpha of GUI.color); Engine.Step calls
+// GUI.BeginFrame() before the OnGUI phase. Also GUISkin, GUIStyle, GUIStyleState, TextAnchor and ScaleMode.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class GUI
+    {
+        /// <summary>What the current frame drew, in call order.</summary>
+        public static List<GUIRecord> records = new List<GUIRecord>();
+
+        private static GUISkin sSkin;
+        private static GUISkin sDefaultSkin;
+        private static Color sColor = Color.white;
+        private static Matrix4x4 sMatrix = Matrix4x4.identity;
+
+        public static int depth { get; set; }
+
+        /// <summary>Never null: setting null gives back the default skin, as in Unity.</summary>
+        public static GUISkin skin
+        {
+            get
+            {
+                if (sSkin != null) return sSkin;
+                if (sDefaultSkin == null) sDefaultSkin = new GUISkin();
+                return sDefaultSkin;
+            }
+            set { sSkin = value; }
+        }
+
+        public static Color color
+        {
+            get { return sColor; }
+            set { sColor = value; }
+        }
+
+        /// <summary>A property, as in Unity: GUI.matrix.SetTRS(...) changes a copy only.</summary>
+        public static Matrix4x4 matrix
+        {
+            get { return sMatrix; }
+            set { sMatrix = value; }
+        }
+
+        /// <summary>Clears the records and puts color and matrix back to white and identity, as each OnGUI pass starts.</summary>
+        public static void BeginFrame()
+        {
+            records.Clear();
+            sColor = Color.white;
+            sMatrix = Matrix4x4.identity;
+        }
+
+        public static void DrawTexture(Rect position, Texture image)
+        {
+            Record("texture", image == null ? null : image.name, position, image == null);
+        }
+
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
+        {
+            DrawTexture(position, image);
+        }
+
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend)
+        {
+            DrawTexture(position, image);
+        }
+
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
+        {
+            DrawTexture(position, image);
+        }
+
+        public static void Label(Rect position, string text)
+        {
+            Record("label", text, position, false);
+        }
+
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            Record("label", text, position, false);
+        }
+
+        /// <summary>Recorded; never pressed (input goes through Input).</summary>
+        public static bool Button(Rect position, string text)
+        {
+            Record("button", text, position, false);
+            return false;
+        }
+
+        public static bool Button(Rect position, string text, GUIStyle style)
+        {
+            Record("button", text, position, false);
+            return false;
+        }
+
+        private static void Record(string kind, string name, Rect position, bool skip)
+        {
+            if (skip) return;
+            GUIRecord r = new GUIRecord();
+            r.kind = kind;
+            r.name = name;
+            r.rect = new Rect(position.x + sMatrix.m03, position.y + sMatrix.m13, position.width, position.height);
+            r.alpha = Mathf.Clamp01(sColor.a); // drawn colours saturate at 1, as on screen
+            records.Add(r);
+        }
+    }
+
+    /// <summary>One GUI draw of a frame.</summary>
+    public class GUIRecord
+    {
+        public string kind;   // "texture" | "label" | "button"
+        public string name;   // the texture's name, or the label or button text
+        public Rect rect;     // moved by GUI.matrix's translation
+        public float alpha;   // GUI.color.a
+    }
+
+    public class GUISkin : Object
+    {
+        public GUIStyle label { get; set; }
+        public GUIStyle button { get; set; }
+        public GUIStyle box { get; set; }
+
+        public GUISkin()
+        {
+            label = new GUIStyle();
+            button = new GUIStyle();
+            box = new GUIStyle();
+        }
+    }
+
+    public class GUIStyle
+    {
+        public int fontSize { get; set; }
+        public TextAnchor alignment { get; set; }
+        public bool wordWrap { get; set; }
+        public GUIStyleState normal { get; set; }
+
+        public GUIStyle()
+        {
+            normal = new GUIStyleState();
+        }
+
+        public GUIStyle(GUIStyle other)
+        {
+            fontSize = other.fontSize;
+            alignment = other.alignment;
+            wordWrap = other.wordWrap;
+            normal = new GUIStyleState();
+            normal.textColor = other.normal.textColor;
+            normal.background = other.normal.background;
+        }
+    }
+
+    public class GUIStyleState
+    {
+        public Color textColor { get; set; }
+        public Texture2D background { get; set; }
+
+        public GUIStyleState()
+        {
+            textColor = Color.black;
+        }
+    }
+
+    public enum TextAnchor
+    {
+        UpperLeft = 0,
+        UpperCenter = 1,
+        UpperRight = 2,
+        MiddleLeft = 3,
+        MiddleCenter = 4,
+        MiddleRight = 5,
+        LowerLeft = 6,
+        LowerCenter = 7,
+        LowerRight = 8
+    }
+
+    public enum ScaleMode
+    {
+        StretchToFill = 0,
+        ScaleAndCrop = 1,
+        ScaleToFit = 2
+    }
+}

@@ -1,0 +1,154 @@
+// Part of the plain stand-in for the Unity engine: PlayerPrefs, kept in memory and, once Open(file) is called, in that
+// text file, rewritten whole on each change. One entry a line: type (i, f or s), tab, key, tab, value; backslash,
+// tab, CR and LF in keys and values are escaped as \\, \t, \r, \n.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        private struct Entry
+        {
+            public char type;
+            public string value;
+        }
+
+        private static readonly SortedDictionary<string, Entry> sStore = new SortedDictionary<string, Entry>(System.StringComparer.Ordinal);
+        private static string sPath;
+
+        /// <summary>The file the store lives in; null while it is in memory only.</summary>
+        public static string path { get { return sPath; } }
+
+        /// <summary>
+        /// Forgets the current store, loads the file if it exists, and from then on writes the whole
+        /// store to it on each change. Open(null) goes back to an empty store in memory only.
+        /// </summary>
+        public static void Open(string file)
+        {
+            sStore.Clear();
+            sPath = file;
+            if (file == null || !File.Exists(file))
+                return;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] parts = line.Split('\t');
+                if (parts.Length != 3 || parts[0].Length != 1)
+                    continue;
+                sStore[Unescape(parts[1])] = new Entry { type = parts[0][0], value = Unescape(parts[2]) };
+            }
+        }
+
+        public static int GetInt(string key) { return GetInt(key, 0); }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            Entry e;
+            if (sStore.TryGetValue(key, out e) && e.type == 'i')
+                return int.Parse(e.value, CultureInfo.InvariantCulture);
+            return defaultValue;
+        }
+
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            Entry e;
+            if (sStore.TryGetValue(key, out e) && e.type == 'f')
+                return float.Parse(e.value, CultureInfo.InvariantCulture);
+            return defaultValue;
+        }
+
+        public static string GetString(string key) { return GetString(key, ""); }
+
+        public static string GetString(string key, string defaultValue)
+        {
+            Entry e;
+            if (sStore.TryGetValue(key, out e) && e.type == 's')
+                return e.value;
+            return defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Set(key, 's', value ?? "");
+        }
+
+        public static bool HasKey(string key)
+        {
+            return sStore.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            if (sStore.Remove(key))
+                Save();
+        }
+
+        public static void DeleteAll()
+        {
+            sStore.Clear();
+            Save();
+        }
+
+        /// <summary>Writes the store to the file (each change already does).</summary>
+        public static void Save()
+        {
+            if (sPath == null)
+                return;
+            StringBuilder sb = new StringBuilder();
+            foreach (KeyValuePair<string, Entry> kv in sStore)
+            {
+                sb.Append(kv.Value.type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.value)).Append('\n');
+            }
+            string dir = Path.GetDirectoryName(Path.GetFullPath(sPath));
+            if (!string.IsNullOrEmpty(dir))
+                Directory.CreateDirectory(dir);
+            File.WriteAllText(sPath, sb.ToString());
+        }
+
+        private static void Set(string key, char type, string value)
+        {
+            sStore[key] = new Entry { type = type, value = value };
+            Save();
+        }
+
+        private static string Escape(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n");
+        }
+
+        private static string Unescape(string s)
+        {
+            if (s.IndexOf('\\') < 0)
+                return s;
+            StringBuilder sb = new StringBuilder(s.Length);
+            for (int i = 0; i < s.Length; i++)
+            {
+                char c = s[i];
+                if (c == '\\' && i + 1 < s.Length)
+                {
+                    char n = s[++i];
+                    sb.Append(n == 't' ? '\t' : n == 'r' ? '\r' : n == 'n' ? '\n' : n);
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+            return sb.ToString();
+        }
+    }
+}

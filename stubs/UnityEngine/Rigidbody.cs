@@ -1,0 +1,68 @@
+// Part of the plain stand-in for the Unity engine: Rigidbody, no gravity and no collisions. It keeps what it is
+// given; forces change its velocity, and a body that is not kinematic moves by its velocity each frame.
+namespace UnityEngine
+{
+    public class Rigidbody : Component
+    {
+        private bool mIsKinematic;
+
+        public Vector3 velocity { get; set; }
+        public Vector3 angularVelocity { get; set; }
+        public float mass { get; set; } = 1f;
+        /// <summary>Kept only: there is no gravity.</summary>
+        public bool useGravity { get; set; } = true;
+
+        /// <summary>A kinematic body is not moved by forces or velocity; making it kinematic stops it.</summary>
+        public bool isKinematic
+        {
+            get { return mIsKinematic; }
+            set
+            {
+                mIsKinematic = value;
+                if (value)
+                {
+                    velocity = Vector3.zero;
+                    angularVelocity = Vector3.zero;
+                }
+            }
+        }
+
+        public void AddForce(Vector3 force)
+        {
+            AddForce(force, ForceMode.Force);
+        }
+
+        /// <summary>As over one physics step of 0.02 s.</summary>
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            if (mIsKinematic) return;
+            switch (mode)
+            {
+                case ForceMode.Force: velocity += force * (0.02f / mass); break;
+                case ForceMode.Acceleration: velocity += force * 0.02f; break;
+                case ForceMode.Impulse: velocity += force / mass; break;
+                case ForceMode.VelocityChange: velocity += force; break;
+            }
+        }
+
+        /// <summary>Away from the explosion, fading to nothing at its radius (upwardsModifier is ignored).</summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
+        {
+            Vector3 away = transform.position - explosionPosition;
+            float distance = away.magnitude;
+            if (distance > explosionRadius) return;
+            Vector3 direction = distance > 0f ? away / distance : Vector3.up;
+            AddForce(direction * (explosionForce * (1f - distance / explosionRadius)), mode);
+        }
+
+        /// <summary>The frame's move of the bodies of the active scene objects.</summary>
+        internal static void MoveBodies()
+        {
+            foreach (Object o in Engine.FindSceneObjects(typeof(Rigidbody)))
+            {
+                Rigidbody body = (Rigidbody)o;
+                if (!body.mIsKinematic && body.velocity != Vector3.zero) body.transform.position += body.velocity * Time.deltaTime;
+            }
+        }
+    }
+}
