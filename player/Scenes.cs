@@ -74,7 +74,11 @@ public static class Scenes
 		GameObject background = Make("Background", level, 0, 0, 10, 40, 30);
 		Show(background, "Backgrounds/background");
 		background.AddComponent<BackgroundPlatformSpecific>();
-		background.AddComponent<BackgroundCameraFollow>();
+		// The one that follows the camera's height (and keeps its ratio scale).
+		GameObject hellBackground = Make("FirstHellBackground", level, 0, 0, 9, 40, 30);
+		Show(hellBackground, "Backgrounds/first_hell_background");
+		hellBackground.AddComponent<BackgroundPlatformSpecific>();
+		hellBackground.AddComponent<BackgroundCameraFollow>();
 
 		GameObject help = Make("Help", level, -8, 8, 1, 4, 2);
 		Show(help, "Help/help");
@@ -99,6 +103,8 @@ public static class Scenes
 		demon.AddComponent<AnimateDemonScript>().demonWings = Part("Wings", demon, 0.1f, "demon_wings").transform;
 		demon.AddComponent<SpriteAnimateDemon>();
 		GameObject fixedDemon = Character("DemonFixed", "Demon", demons, 4, 2, "demon_fixed", null);
+		// No ChangingForm to make its ball a trigger: one solid collider, so one contact a trigger.
+		fixedDemon.GetComponent<SphereCollider>().isTrigger = true;
 		fixedDemon.AddComponent<AnimateDemonScript>();
 		fixedDemon.AddComponent<SpriteAnimateDemonFixed>();
 
@@ -111,6 +117,9 @@ public static class Scenes
 		GameObject target = Make("CameraTarget", level, 0, 2, 0, 2, 2);
 		target.AddComponent<BoxCollider>().isTrigger = true;
 		target.AddComponent<ObjectFollow>().isFirstTarget = true;
+		GameObject nextTarget = Make("NextCameraTarget", level, -12, -8, 0, 2, 2);
+		nextTarget.AddComponent<BoxCollider>().isTrigger = true;
+		nextTarget.AddComponent<ObjectFollow>();
 
 		// The electric hazard: its parent hides and shows, the child hurts.
 		GameObject hazard = Make("ElectricityHider", level, 8, 2, 0, 2, 0.5f);
@@ -156,6 +165,12 @@ public static class Scenes
 		Show(board, "World6/Boards");
 		board.AddComponent<BoxCollider>();
 		board.AddComponent<FireBoardBehaviorScript>();
+		// A lower one, so that the order of burning shows (the highest first).
+		GameObject lowerBoard = Make("LowerHellBoard", level, 10, -9.5f, 0, 8, 0.5f);
+		lowerBoard.tag = "Boards";
+		Show(lowerBoard, "World6/Boards");
+		lowerBoard.AddComponent<BoxCollider>();
+		lowerBoard.AddComponent<FireBoardBehaviorScript>();
 		GameObject fireBehavior = Make("FireBehavior", level, 0, 0, 0, 1, 1);
 		fireBehavior.AddComponent<FireBehavior>().fire = Fire(null, 0, 0, 0, 0);
 

@@ -784,7 +784,8 @@ public class MenuShop : ZaltevikGUIMenuScreen
             mRatingCoins.setVisible(false);
             mRatingLabel.setText("   DONE");
         }
-        if(ZaltevikAdManager.isAdRemoved)
+        // The saved flag too: on a fresh start this runs before ZaltevikAdManager.Start reads it.
+        if(ZaltevikAdManager.isAdRemoved || PlayerPrefs.GetInt("PREF_AD_REMOVED", 0) == 1)
         {
             btnUse10000Coins.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnNoMoreAds/img_no_more_ads_done"), ZaltevikTextureManager.GetTexture("BtnShop/BtnNoMoreAds/img_no_more_ads_done"));
             btnUse10000Coins.setCommand(null);

@@ -1,5 +1,6 @@
-// Part of the plain stand-in for the Unity engine: WWW, a real HTTP GET on a shared HttpClient (which takes its proxy
-// from HTTP_PROXY, as .NET does). It runs as a Task; the frame loop polls isDone.
+// Part of the plain stand-in for the Unity engine: WWW, a real HTTP GET through the proxy that HTTP_PROXY names when the
+// request is made (none when it is not set). Frames are simulated, so the constructor waits for the answer: the request
+// takes no frame time and runs repeat.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -8,8 +9,6 @@ namespace UnityEngine
 {
     public class WWW : IDisposable
     {
-        private static readonly HttpClient sClient = new HttpClient(new HttpClientHandler { UseProxy = true });
-
         private readonly string mUrl;
         private volatile bool mIsDone;
         private string mText = "";
@@ -18,7 +17,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             mUrl = url;
-            Task.Run(() => Get());
+            Task.Run(() => Get()).Wait();
         }
 
         public string url { get { return mUrl; } }
@@ -36,7 +35,9 @@ namespace UnityEngine
         {
             try
             {
-                using (HttpResponseMessage response = await sClient.GetAsync(mUrl).ConfigureAwait(false))
+                string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
+                using (HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = proxy != null, Proxy = proxy == null ? null : new System.Net.WebProxy(proxy) }))
+                using (HttpResponseMessage response = await client.GetAsync(mUrl).ConfigureAwait(false))
                 {
                     mText = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode)
