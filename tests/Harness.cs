@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -58,5 +59,78 @@ public static unsafe class Play
 		GUIRecord r = Drawn(name);
 		Assert.True(r != null, name + " is not drawn");
 		Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", r.rect.x + r.rect.width / 2, r.rect.y + r.rect.height / 2));
+	}
+
+	/// <summary>
+	/// A prefs file holding these entries: key, then an int or a string value (and the thanks-for-playing
+	/// reward as given, so that its popup does not cover the menu; an entry of 0 overrides it).
+	/// </summary>
+	public static string Prefs(params object[] entries)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+		string text = "i\tPREF_THX_FOR_PLAYING_REWARD\t1\n";
+		for (int i = 0; i < entries.Length; i += 2)
+			text += (entries[i + 1] is int ? "i" : "s") + "\t" + entries[i] + "\t" + Convert.ToString(entries[i + 1], CultureInfo.InvariantCulture) + "\n";
+		File.WriteAllText(path, text);
+		return path;
+	}
+
+	/// <summary>
+	/// Starts the player (on those prefs and arguments), taps its way to that world and level, then waits that many
+	/// seconds: after 1 the level is still panning in.
+	/// </summary>
+	public static void OpenLevel(string prefs, int world, int level, int wait = 1, params string[] args)
+	{
+		Start(prefs, args);
+		Do("wait 3");
+		Tap("btn_play");
+		Do("wait 2");
+		for (int i = 3; i < world; i++)
+		{
+			Tap("btn_scroll_next");
+			Do("wait 1");
+		}
+		Tap("world" + world);
+		Do("wait 2");
+		Tap("btn_level_" + level);
+		Do("wait " + wait);
+	}
+
+	/// <summary>Steps frames until the condition holds, at most that many seconds; whether it held.</summary>
+	public static bool Until(Func<bool> condition, float seconds)
+	{
+		for (int frame = 0; frame < seconds * 60 && !condition(); frame++) Engine.Step();
+		return condition();
+	}
+
+	/// <summary>Waits until the level runs, at most 6 seconds.</summary>
+	public static void Running()
+	{
+		Assert.True(Until(() => ZaltevikGameManager.gameMode == ZaltevikGameManager.GAME_MODE.RUNNING, 6), "the level runs");
+	}
+
+	/// <summary>The name of the texture that object's renderer shows.</summary>
+	public static string TextureOf(GameObject go)
+	{
+		return go.renderer.material.mainTexture.name;
+	}
+
+	/// <summary>A playing sound of the audio manager ("intro_loop", LOOP), or null.</summary>
+	public static AudioSource Loop(string name)
+	{
+		GameObject sound = GameObject.Find("Audio: " + name + "_sound_loop");
+		return sound == null ? null : sound.GetComponent<AudioSource>();
+	}
+
+	/// <summary>The menu's current screen, by its type name.</summary>
+	public static string Current()
+	{
+		return ZaltevikGUIMenu.instance.getCurrentScreen().GetType().Name;
+	}
+
+	/// <summary>How many platform calls so far start with that text.</summary>
+	public static int Calls(string prefix)
+	{
+		return zaltevik.ZaltevikWrapper.calls.FindAll(c => c.StartsWith(prefix)).Count;
 	}
 }

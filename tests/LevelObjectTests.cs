@@ -3,39 +3,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The level's objects (jobs L9–L16), each through the player's scenes.</summary>
 public class LevelObjectTests
 {
-	/// <summary>Starts the game and opens world 1 level 1 from the menu, as a player taps it.</summary>
-	static void OpenLevel(string prefs = null, params string[] args)
-	{
-		Play.Start(prefs, args);
-		Play.Do("wait 3");
-		foreach (string name in new[] { "btn_play", "world1", "btn_level_1" })
-		{
-			Play.Tap(name);
-			Play.Do("wait 2");
-		}
-	}
-
-	/// <summary>Steps frames until the condition holds, at most that many seconds; whether it held.</summary>
-	static bool Until(Func<bool> condition, float seconds)
-	{
-		for (int frame = 0; frame < seconds * 60 && !condition(); frame++) Engine.Step();
-		return condition();
-	}
-
-	static void Running()
-	{
-		Assert.True(Until(() => ZaltevikGameManager.gameMode == ZaltevikGameManager.GAME_MODE.RUNNING, 6), "the level runs");
-	}
-
-	static string TextureOf(GameObject go)
-	{
-		return go.renderer.material.mainTexture.name;
-	}
-
 	static void TapObject(GameObject go)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
@@ -45,7 +17,7 @@ public class LevelObjectTests
 	[Fact]
 	public void L9_FallingBoardFallsFadesAndItsFireStops()
 	{
-		OpenLevel();
+		OpenLevel(null, 1, 1, 2);
 		Running();
 		GameObject board = GameObject.Find("FallingHellBoard");
 		Transform fire = board.transform.GetChild(0);
@@ -88,7 +60,7 @@ public class LevelObjectTests
 	[Fact]
 	public void L10_BoardsBurnFromTheHighestAndTheFireGoesOut()
 	{
-		OpenLevel();
+		OpenLevel(null, 1, 1, 2);
 		GameObject high = GameObject.Find("HellBoard"), low = GameObject.Find("LowerHellBoard");
 		Assert.True(Until(() => high.transform.childCount > 0, 4), "the highest board catches fire");
 		Assert.Equal(0, low.transform.childCount);
@@ -116,7 +88,7 @@ public class LevelObjectTests
 	[Fact]
 	public void L11_SniperFiresMissilesThatFlyExplodeAndGo()
 	{
-		OpenLevel();
+		OpenLevel(null, 1, 1, 2);
 		Running();
 		Play.Do("move Demon 7 -3");
 		GameObject demon = GameObject.Find("Demon");
@@ -172,7 +144,7 @@ public class LevelObjectTests
 	[Fact]
 	public void L12_PlatformMovesAndTurnsAtItsEnds()
 	{
-		OpenLevel();
+		OpenLevel(null, 1, 1, 2);
 		Running();
 		Transform platform = GameObject.Find("Platform").transform;
 		float min = float.MaxValue, max = float.MinValue, last = platform.position.x;
@@ -197,7 +169,7 @@ public class LevelObjectTests
 	[Fact]
 	public void L13_AnimationsRun()
 	{
-		OpenLevel();
+		OpenLevel(null, 1, 1, 2);
 		Running();
 		GameObject angel = GameObject.Find("Angel"), demon = GameObject.Find("Demon"), fixedDemon = GameObject.Find("DemonFixed");
 		GameObject electricity = GameObject.Find("ElectricityHider"), block = GameObject.Find("BlinkingBlock");
@@ -239,7 +211,7 @@ public class LevelObjectTests
 			new object[] { "960x640", 9.5f, 0.65f, new Vector3(-8, 8, 1) },
 			new object[] { "1280x720", 8.8f, 1.24f, new Vector3(-8, 8, 1) } })
 		{
-			OpenLevel(null, "--size", (string)c[0]);
+			OpenLevel(null, 1, 1, 2, "--size", (string)c[0]);
 			Running();
 			Camera camera = Camera.main;
 			Assert.Equal((float)c[1], camera.orthographicSize);
@@ -266,7 +238,7 @@ public class LevelObjectTests
 		PlayerPrefs.SetString("PREF_ITEM_ANGEL_HEAD", "Items/img_monocle_head_circle");
 		PlayerPrefs.SetString("PREF_ITEM_ANGEL_BODY", "Items/img_monocle_body_circle");
 		PlayerPrefs.SetString("PREF_ITEM_DEMON_HEAD", "Items/img_worker_head_circle");
-		OpenLevel(prefs);
+		OpenLevel(prefs, 1, 1, 2);
 		Running();
 		GameObject angel = GameObject.Find("Angel");
 		CharacterItemScript angelItems = angel.GetComponent<CharacterItemScript>();
@@ -286,10 +258,10 @@ public class LevelObjectTests
 		try
 		{
 			CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
-			OpenLevel();
+			OpenLevel(null, 1, 1, 2);
 			Assert.Equal("help_fra", TextureOf(GameObject.Find("Help")));
 			CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-			OpenLevel();
+			OpenLevel(null, 1, 1, 2);
 			Assert.Equal("help", TextureOf(GameObject.Find("Help")));
 		}
 		finally

@@ -1,76 +1,16 @@
 using System;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>A level's own jobs (L1–L8) and the rules of winning, losing, stars and progress.</summary>
 public class LevelTests
 {
-	/// <summary>
-	/// A prefs file holding these entries: key, then an int or a string value (and the thanks-for-playing
-	/// reward as given, so that its popup does not cover the menu).
-	/// </summary>
-	static string Prefs(params object[] entries)
-	{
-		string path = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
-		string text = "i\tPREF_THX_FOR_PLAYING_REWARD\t1\n";
-		for (int i = 0; i < entries.Length; i += 2)
-			text += (entries[i + 1] is int ? "i" : "s") + "\t" + entries[i] + "\t" + Convert.ToString(entries[i + 1], CultureInfo.InvariantCulture) + "\n";
-		File.WriteAllText(path, text);
-		return path;
-	}
-
-	/// <summary>Starts the game and taps its way to that world and level; the level is still panning in.</summary>
-	static void OpenLevel(string prefs, int world, int level)
-	{
-		Play.Start(prefs);
-		Play.Do("wait 3");
-		Play.Tap("btn_play");
-		Play.Do("wait 2");
-		for (int i = 3; i < world; i++)
-		{
-			Play.Tap("btn_scroll_next");
-			Play.Do("wait 1");
-		}
-		Play.Tap("world" + world);
-		Play.Do("wait 2");
-		Play.Tap("btn_level_" + level);
-		Play.Do("wait 1");
-	}
-
-	/// <summary>Steps frames until the condition holds, at most that many seconds; whether it held.</summary>
-	static bool Until(Func<bool> condition, float seconds)
-	{
-		for (int frame = 0; frame < seconds * 60 && !condition(); frame++) Engine.Step();
-		return condition();
-	}
-
-	static void Running()
-	{
-		Assert.True(Until(() => ZaltevikGameManager.gameMode == ZaltevikGameManager.GAME_MODE.RUNNING, 6), "the level runs");
-	}
-
 	/// <summary>Throws both demons out and waits for the congratulation popup to be in (stars saved).</summary>
 	static void Win()
 	{
 		Play.Do("move Demon 0 -14", "move DemonFixed 2 -14", "wait 4");
-	}
-
-	static int Calls(string call)
-	{
-		return zaltevik.ZaltevikWrapper.calls.FindAll(c => c == call).Count;
-	}
-
-	static string TextureOf(string name)
-	{
-		return GameObject.Find(name).renderer.material.mainTexture.name;
-	}
-
-	static AudioSource Loop(string name)
-	{
-		GameObject go = GameObject.Find("Audio: " + name + "_sound_loop");
-		return go == null ? null : go.GetComponent<AudioSource>();
 	}
 
 	[Fact]
@@ -105,12 +45,12 @@ public class LevelTests
 		tap = string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, Screen.height - p.y);
 		Assert.Equal("img_monocle_body_square", angel.GetComponent<CharacterItemScript>().mCharacterBodyItem.renderer.material.mainTexture.name);
 		Play.Do(tap);
-		Assert.Equal("angel_circle", TextureOf("Angel"));
+		Assert.Equal("angel_circle", TextureOf(GameObject.Find("Angel")));
 		Assert.False(angel.GetComponent<SphereCollider>().isTrigger);
 		Assert.True(angel.GetComponent<BoxCollider>().isTrigger);
 		Assert.Equal("img_monocle_body_circle", angel.GetComponent<CharacterItemScript>().mCharacterBodyItem.renderer.material.mainTexture.name);
 		Play.Do(tap);
-		Assert.Equal("angel_square", TextureOf("Angel"));
+		Assert.Equal("angel_square", TextureOf(GameObject.Find("Angel")));
 		Assert.True(angel.GetComponent<SphereCollider>().isTrigger);
 		Assert.False(angel.GetComponent<BoxCollider>().isTrigger);
 		Assert.Equal("img_monocle_body_square", angel.GetComponent<CharacterItemScript>().mCharacterBodyItem.renderer.material.mainTexture.name);
@@ -125,12 +65,12 @@ public class LevelTests
 		OpenLevel(Prefs(entries.ToArray()), 1, 1);
 		Running();
 		Play.Do("move DemonFixed 2 -14");
-		Assert.Equal("demon_square_injured", TextureOf("DemonFixed"));
+		Assert.Equal("demon_square_injured", TextureOf(GameObject.Find("DemonFixed")));
 		Assert.Equal(1, PlayerPrefs.GetInt("ACHI_THROW_DEMON0"));
 		Assert.Equal(ZaltevikGameManager.GAME_MODE.RUNNING, ZaltevikGameManager.gameMode);
-		Assert.True(Until(() => TextureOf("Angel").Contains("laugh"), 0.5f), "the angel laughs");
+		Assert.True(Until(() => TextureOf(GameObject.Find("Angel")).Contains("laugh"), 0.5f), "the angel laughs");
 		Play.Do("move Demon 0 -14");
-		Assert.Equal("demon_square_injured", TextureOf("Demon"));
+		Assert.Equal("demon_square_injured", TextureOf(GameObject.Find("Demon")));
 		Assert.Equal(2, PlayerPrefs.GetInt("ACHI_THROW_DEMON0"));
 		Assert.Equal(ZaltevikGameManager.GAME_STATE.WON, ZaltevikGameManager.gameState);
 		Assert.Equal(1, PlayerPrefs.GetInt("ACHI_FINISH_WORLD1_DONE"));
@@ -155,7 +95,7 @@ public class LevelTests
 		Running();
 		Play.Do("move Angel 0 -14");
 		Assert.Equal(ZaltevikGameManager.GAME_STATE.LOST, ZaltevikGameManager.gameState);
-		Assert.Equal("angel_square_injured", TextureOf("Angel"));
+		Assert.Equal("angel_square_injured", TextureOf(GameObject.Find("Angel")));
 		Play.Do("wait 3.5");
 		Assert.NotNull(Play.Drawn("img_sprite_mission_failed"));
 		Assert.Equal(1, Calls("trackEvent HeavenHell LEndLose L1EndLoseW1 0"));
@@ -168,7 +108,7 @@ public class LevelTests
 		Assert.Equal(1, PlayerPrefs.GetInt("ACHI_ELECTRIFY_ANGEL0"));
 		Assert.True(GameObject.Find("BackgroundElectrified").renderer.enabled);
 		Play.Do("wait 1");
-		Assert.Equal("ElectrifiededGrayAngel", TextureOf("Angel"));
+		Assert.Equal("ElectrifiededGrayAngel", TextureOf(GameObject.Find("Angel")));
 
 		Play.Do("wait 2.5");
 		Play.Tap("btn_popup_replay");
@@ -176,7 +116,7 @@ public class LevelTests
 		Play.Do("move Angel -7 -2.6");
 		Assert.True(Until(() => ZaltevikGameManager.gameState == ZaltevikGameManager.GAME_STATE.LOST, 1), "burnt");
 		Play.Do("wait 0.3");
-		Assert.StartsWith("angel_square_in_fire", TextureOf("Angel"));
+		Assert.StartsWith("angel_square_in_fire", TextureOf(GameObject.Find("Angel")));
 		Play.Do("wait 3.5");
 		Assert.NotNull(Play.Drawn("img_sprite_mission_failed"));
 		Assert.Equal(3, Calls("trackEvent HeavenHell LEndLose L1EndLoseW1 0"));

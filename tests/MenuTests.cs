@@ -1,6 +1,6 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
@@ -13,29 +13,6 @@ public class MenuTests
 			Assert.True(Play.Drawn(name) != null, name);
 		Assert.Equal(1, PlayerPrefs.GetInt("PREF_FIRST_TIME_LAUNCH"));
 		Assert.Equal(8, zaltevik.ZaltevikWrapper.calls.FindAll(c => c.StartsWith("trackEvent DeviceInfo")).Count);
-	}
-
-	// The menu's current screen, by its type name.
-	static string Current()
-	{
-		return ZaltevikGUIMenu.instance.getCurrentScreen().GetType().Name;
-	}
-
-	// A playing sound of the audio manager ("intro_loop", LOOP), or null.
-	static AudioSource Loop(string name)
-	{
-		GameObject sound = GameObject.Find("Audio: " + name + "_sound_loop");
-		return sound == null ? null : sound.GetComponent<AudioSource>();
-	}
-
-	// A prefs file holding these int entries, for a start with saved progress.
-	static string Prefs(params object[] keyValues)
-	{
-		string file = Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N") + ".prefs");
-		string text = "";
-		for (int i = 0; i < keyValues.Length; i += 2) text += "i\t" + keyValues[i] + "\t" + keyValues[i + 1] + "\n";
-		File.WriteAllText(file, text);
-		return file;
 	}
 
 	[Fact]
@@ -179,7 +156,7 @@ public class MenuTests
 	[Fact]
 	public void M6_ThanksForPlayingGivesCoinsAndSlidesOut()
 	{
-		Play.Start(Prefs("GAME_NB_STAR", 5));
+		Play.Start(Prefs("PREF_THX_FOR_PLAYING_REWARD", 0, "GAME_NB_STAR", 5));
 		Play.Do("wait 0.05");
 		// Sliding in from the top.
 		Assert.True(Play.Drawn("img_thx_for_playing").rect.y < 0);
@@ -313,7 +290,7 @@ public class MenuTests
 	[Fact]
 	public void ThanksForPlayingOnlyOnceAndOnlyWithStars()
 	{
-		string prefs = Play.Start(Prefs("GAME_NB_STAR", 5));
+		string prefs = Play.Start(Prefs("PREF_THX_FOR_PLAYING_REWARD", 0, "GAME_NB_STAR", 5));
 		Play.Do("wait 3");
 		Assert.NotNull(Play.Drawn("img_thx_for_playing"));
 		Play.Start(prefs);

@@ -1,22 +1,12 @@
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using zaltevik;
+using static Play;
 
 public class ShopTests
 {
-	// A prefs file holding these int entries, for a start with saved coins or progress.
-	static string Prefs(params object[] keyValues)
-	{
-		string file = Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N") + ".prefs");
-		List<string> lines = new List<string> { "i\tPREF_FIRST_TIME_LAUNCH\t1", "i\tPREF_THX_FOR_PLAYING_REWARD\t1" };
-		for (int i = 0; i < keyValues.Length; i += 2) lines.Add("i\t" + keyValues[i] + "\t" + keyValues[i + 1]);
-		File.WriteAllLines(file, lines);
-		return file;
-	}
-
 	// Starts on those prefs and opens the shop.
 	static string OpenShop(string prefs)
 	{
@@ -45,19 +35,9 @@ public class ShopTests
 		return GUI.records.FindAll(r => r.name == "btn_buy" || r.name == "btn_equip" || r.name == "btn_selected")[n].name;
 	}
 
-	static int Calls(string prefix)
-	{
-		return ZaltevikWrapper.calls.FindAll(c => c.StartsWith(prefix)).Count;
-	}
-
 	static ZaltevikWrapperCallbackManager Billing()
 	{
 		return (ZaltevikWrapperCallbackManager)Object.FindObjectOfType(typeof(ZaltevikWrapperCallbackManager));
-	}
-
-	static string Current()
-	{
-		return ZaltevikGUIMenu.instance.getCurrentScreen().GetType().Name;
 	}
 
 	// From the menu's center screen into world 1 level 1, running.
@@ -74,7 +54,7 @@ public class ShopTests
 	[Fact]
 	public void S1_ItemsBuyEquipPreviewAndKeep()
 	{
-		string prefs = OpenShop(Prefs("PREF_COIN_COUNT", 1000));
+		string prefs = OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1, "PREF_COIN_COUNT", 1000));
 		Assert.Equal("MenuShop", Current());
 		Assert.NotNull(Play.Drawn("img_monocle_head_circle"));
 		Assert.NotNull(Play.Drawn("400"));
@@ -131,7 +111,7 @@ public class ShopTests
 	[Fact]
 	public void S1_BuyOnlyWithEnoughCoinsNeverBelowZero()
 	{
-		OpenShop(Prefs("PREF_COIN_COUNT", 400));
+		OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1, "PREF_COIN_COUNT", 400));
 		TapNth("btn_buy", 0);
 		Assert.Equal(0, PlayerPrefs.GetInt("PREF_COIN_COUNT"));
 		Assert.Equal("btn_equip", SlotButton(0));
@@ -147,7 +127,7 @@ public class ShopTests
 	public void S1_EquipPerCharacterAndSlotAndRemoveClothes()
 	{
 		// Angel: monocle head and body bought, footballeur head bought; demon: worker head bought.
-		OpenShop(Prefs("img_monocle_head_circle", 1, "img_monocle_body_circle", 1, "img_footballeur_head_circle", 1, "img_worker_head_circle", 1));
+		OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1, "img_monocle_head_circle", 1, "img_monocle_body_circle", 1, "img_footballeur_head_circle", 1, "img_worker_head_circle", 1));
 		TapNth("btn_equip", 0);
 		TapNth("btn_equip", 1);
 		Assert.Equal("btn_selected", SlotButton(4));
@@ -185,7 +165,7 @@ public class ShopTests
 	[Fact]
 	public void S2_BuyCoinsOpensTheDialogAndStaysUnpaid()
 	{
-		OpenShop(Prefs());
+		OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1));
 		Play.Tap("btn_buy_coins_off");
 		for (int i = 0; i < 5; i++) TapNth("btn_buy", i);
 		foreach (string donation in new[] { "btn_kids_donation", "btn_regular_donation", "btn_awesome_donation" })
@@ -206,7 +186,7 @@ public class ShopTests
 	[Fact]
 	public void S3_PaidCallbackGivesCoinsPopupAndBothLabels()
 	{
-		OpenShop(Prefs());
+		OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1));
 		Billing().CallbackItemPurchaseSuccess("buy_coins_5000");
 		Play.Do("wait 2");
 		Assert.NotNull(Play.Drawn("+5000"));
@@ -233,7 +213,7 @@ public class ShopTests
 	[Fact]
 	public void S3_CoinsByProductAndStoreName()
 	{
-		OpenShop(Prefs());
+		OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1));
 		int[] amounts = { 5000, 10000, 25000, 50000, 100000 };
 		foreach (int amount in amounts)
 		{
@@ -262,7 +242,7 @@ public class ShopTests
 	[Fact]
 	public void S4_NoMoreAdsRateShareAndAchievements()
 	{
-		string prefs = OpenShop(Prefs("PREF_COIN_COUNT", 9999));
+		string prefs = OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1, "PREF_COIN_COUNT", 9999));
 		Play.Tap("btn_no_more_ads_off");
 		Play.Tap("btn_use_10000_coins");
 		Play.Do("wait 2");
@@ -318,7 +298,7 @@ public class ShopTests
 	[Fact]
 	public void S4_ShareAndRateRewardOnlyOnce()
 	{
-		string prefs = OpenShop(Prefs());
+		string prefs = OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1));
 		Play.Tap("btn_no_more_ads_off");
 		foreach (string button in new[] { "btn_rate_the_game", "btn_share_on_fb", "btn_share_on_tw" })
 		{
@@ -346,7 +326,7 @@ public class ShopTests
 	public void Achievements_TiersPayOnceCountAloneAndQueue()
 	{
 		// The buy-item tiers 5 and 10 are one buy away; the tier 15 has its own count.
-		OpenShop(Prefs("PREF_COIN_COUNT", 2000, "ACHI_BUY_ITEM0", 4, "ACHI_BUY_ITEM1", 9, "ACHI_BUY_ITEM2", 2));
+		OpenShop(Prefs("PREF_FIRST_TIME_LAUNCH", 1, "PREF_COIN_COUNT", 2000, "ACHI_BUY_ITEM0", 4, "ACHI_BUY_ITEM1", 9, "ACHI_BUY_ITEM2", 2));
 		TapNth("btn_buy", 0);
 		Assert.Equal(2000 - 400 + 500 + 1000, CoinManager.getCoinCount());
 		Assert.Equal(5, PlayerPrefs.GetInt("ACHI_BUY_ITEM0"));
@@ -378,7 +358,7 @@ public class ShopTests
 	[Fact]
 	public void P1_AdsFollowTheirRules()
 	{
-		Play.Start(Prefs());
+		Play.Start(Prefs("PREF_FIRST_TIME_LAUNCH", 1));
 		Play.Do("wait 3");
 		PlayLevel1();
 		// No banner before the first popup.
@@ -411,7 +391,7 @@ public class ShopTests
 	public void P1_NoAdOnceRemoved()
 	{
 		// Removed in the shop after the banner was made: never shown again, nor after a restart.
-		string prefs = Prefs("PREF_COIN_COUNT", 10000);
+		string prefs = Prefs("PREF_FIRST_TIME_LAUNCH", 1, "PREF_COIN_COUNT", 10000);
 		Play.Start(prefs);
 		Play.Do("wait 3");
 		PlayLevel1();
@@ -453,7 +433,7 @@ public class ShopTests
 	[Fact]
 	public void P2_AnalyticsEvents()
 	{
-		string prefs = Prefs("PREF_COIN_COUNT", 400, "ACHI_BUY_ITEM0", 4, "WORLD1_NB_STAR", 59, "GAME_NB_STAR", 59);
+		string prefs = Prefs("PREF_FIRST_TIME_LAUNCH", 1, "PREF_COIN_COUNT", 400, "ACHI_BUY_ITEM0", 4, "WORLD1_NB_STAR", 59, "GAME_NB_STAR", 59);
 		OpenShop(prefs);
 		string udid = ZaltevikWrapper.getInstance().getDeviceUDID();
 		TapNth("btn_buy", 0);

@@ -34,14 +34,8 @@ namespace UnityEngine
 
         public Renderer renderer { get { return mGameObject.renderer; } }
         public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
-        public Collider collider { get { return mGameObject.collider; } }
 
-        public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
-        public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
-        public T[] GetComponents<T>() where T : Component { return mGameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() where T : Component { return mGameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : Component { return mGameObject.GetComponentsInChildren<T>(); }
 
         /// <summary>Instantiate: puts the engine's own state of a fresh shallow copy right.</summary>
         internal virtual void PrepareCopy()

@@ -20,7 +20,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, Func<GameObject>> sPrefabBuilders = new Dictionary<string, Func<GameObject>>();
         private static readonly Dictionary<string, GameObject> sPrefabs = new Dictionary<string, GameObject>();
         private static readonly List<KeyValuePair<string, AsyncOperation>> sPendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
-        internal static string sLoadedLevelName = "";
 
         public static int frameCount { get; private set; }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
             sPrefabBuilders.Clear();
             sPrefabs.Clear();
             sPendingLoads.Clear();
-            sLoadedLevelName = "";
             frameCount = 0;
             Coroutine.Clear();
             Physics.ClearContacts();
@@ -81,7 +79,6 @@ namespace UnityEngine
                 if (!go.mIsPrefab && !go.mDestroyed && go.mTransform.mParent == null && !go.mDontDestroyOnLoad) DestroyNow(go);
             }
             RemoveDestroyed();
-            sLoadedLevelName = name;
             List<MonoBehaviour> outer = sPendingAwake;
             List<MonoBehaviour> built = sPendingAwake = new List<MonoBehaviour>();
             try

@@ -60,21 +60,6 @@ namespace UnityEngine
             DrawTexture(position, image);
         }
 
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend)
-        {
-            DrawTexture(position, image);
-        }
-
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
-        {
-            DrawTexture(position, image);
-        }
-
-        public static void Label(Rect position, string text)
-        {
-            Record("label", text, position, false);
-        }
-
         public static void Label(Rect position, string text, GUIStyle style)
         {
             Record("label", text, position, false);
@@ -82,12 +67,6 @@ namespace UnityEngine
 
         /// <summary>Recorded; never pressed (input goes through Input).</summary>
         public static bool Button(Rect position, string text)
-        {
-            Record("button", text, position, false);
-            return false;
-        }
-
-        public static bool Button(Rect position, string text, GUIStyle style)
         {
             Record("button", text, position, false);
             return false;
@@ -117,14 +96,10 @@ namespace UnityEngine
     public class GUISkin : Object
     {
         public GUIStyle label { get; set; }
-        public GUIStyle button { get; set; }
-        public GUIStyle box { get; set; }
 
         public GUISkin()
         {
             label = new GUIStyle();
-            button = new GUIStyle();
-            box = new GUIStyle();
         }
     }
 
@@ -164,15 +139,10 @@ namespace UnityEngine
 
     public enum TextAnchor
     {
-        UpperLeft = 0,
         UpperCenter = 1,
-        UpperRight = 2,
         MiddleLeft = 3,
         MiddleCenter = 4,
-        MiddleRight = 5,
-        LowerLeft = 6,
-        LowerCenter = 7,
-        LowerRight = 8
+        MiddleRight = 5
     }
 
     public enum ScaleMode

@@ -34,8 +34,6 @@ namespace UnityEngine
         public Transform transform { get { return mTransform; } }
         public GameObject gameObject { get { return this; } }
 
-        public bool activeSelf { get { return mActiveSelf; } }
-
         public bool activeInHierarchy
         {
             get
@@ -91,35 +89,6 @@ namespace UnityEngine
                     if (t.Name == type) return c;
             }
             return null;
-        }
-
-        public T[] GetComponents<T>() where T : Component
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in mComponents)
-                if (!c.mDestroyed && c is T) list.Add((T)c);
-            return list.ToArray();
-        }
-
-        /// <summary>This object first, then its children depth first; active objects only.</summary>
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public T[] GetComponentsInChildren<T>() where T : Component
-        {
-            List<T> list = new List<T>();
-            CollectInChildren(mTransform, list);
-            return list.ToArray();
-        }
-
-        private static void CollectInChildren<T>(Transform t, List<T> list) where T : Component
-        {
-            if (!t.gameObject.activeInHierarchy) return;
-            list.AddRange(t.gameObject.GetComponents<T>());
-            foreach (Transform child in t.mChildren) CollectInChildren(child, list);
         }
 
         public T AddComponent<T>() where T : Component

@@ -16,11 +16,6 @@ namespace UnityEngine
             sLayerNames[8] = "Character";
         }
 
-        public int value;
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m; m.value = intVal; return m; }
-
         /// <summary>The layer's index, or -1 for an unknown name.</summary>
         public static int NameToLayer(string layerName)
         {
@@ -29,13 +24,6 @@ namespace UnityEngine
                 if (sLayerNames[i] != null && sLayerNames[i] == layerName) return i;
             }
             return -1;
-        }
-
-        /// <summary>The layer's name, or "" for an unused index.</summary>
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= sLayerNames.Length) return "";
-            return sLayerNames[layer] ?? "";
         }
     }
 }

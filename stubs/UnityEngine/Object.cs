@@ -87,11 +87,6 @@ namespace UnityEngine
             if (go != null) go.mDontDestroyOnLoad = true;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Instantiator.Copy(original, false, Vector3.zero, Quaternion.identity);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Instantiator.Copy(original, true, position, rotation);

@@ -20,25 +20,15 @@ namespace UnityEngine
     public struct RaycastHit
     {
         internal Collider mCollider;
-        internal Vector3 mPoint;
         internal float mDistance;
 
-        public Collider collider { get { return mCollider; } }
         public Transform transform { get { return mCollider == null ? null : mCollider.transform; } }
-        public Rigidbody rigidbody { get { return mCollider == null ? null : mCollider.rigidbody; } }
-        public Vector3 point { get { return mPoint; } }
-        public float distance { get { return mDistance; } }
     }
 
     public static class Physics
     {
         // The collider pairs (ids, smaller first) that touched in the last frame.
         private static HashSet<long> sContacts = new HashSet<long>();
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray, out hitInfo, float.PositiveInfinity, -1);
-        }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
@@ -59,7 +49,6 @@ namespace UnityEngine
                 float along = ray.direction.z < 0f ? ray.origin.z - z : z - ray.origin.z;
                 if (along < 0f || along > distance || (found && along >= hitInfo.mDistance)) continue;
                 hitInfo.mCollider = c;
-                hitInfo.mPoint = new Vector3(x, y, z);
                 hitInfo.mDistance = along;
                 found = true;
             }

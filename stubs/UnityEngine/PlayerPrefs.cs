@@ -51,16 +51,6 @@ namespace UnityEngine
             return defaultValue;
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            Entry e;
-            if (sStore.TryGetValue(key, out e) && e.type == 'f')
-                return float.Parse(e.value, CultureInfo.InvariantCulture);
-            return defaultValue;
-        }
-
         public static string GetString(string key) { return GetString(key, ""); }
 
         public static string GetString(string key, string defaultValue)
@@ -76,31 +66,9 @@ namespace UnityEngine
             Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, 's', value ?? "");
-        }
-
-        public static bool HasKey(string key)
-        {
-            return sStore.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (sStore.Remove(key))
-                Save();
-        }
-
-        public static void DeleteAll()
-        {
-            sStore.Clear();
-            Save();
         }
 
         /// <summary>Writes the store to the file (each change already does).</summary>

@@ -1,10 +1,7 @@
 // Part of the plain stand-in for the Unity engine: Rect (GUI rects: y grows downwards, as in Unity's GUI).
-using System;
-using System.Globalization;
-
 namespace UnityEngine
 {
-    public struct Rect : IEquatable<Rect>
+    public struct Rect
     {
         private float mX;
         private float mY;
@@ -19,36 +16,10 @@ namespace UnityEngine
             mHeight = height;
         }
 
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y)
-        {
-        }
-
-        public Rect(Rect source) : this(source.mX, source.mY, source.mWidth, source.mHeight)
-        {
-        }
-
         public float x { get { return mX; } set { mX = value; } }
         public float y { get { return mY; } set { mY = value; } }
         public float width { get { return mWidth; } set { mWidth = value; } }
         public float height { get { return mHeight; } set { mHeight = value; } }
-
-        public Vector2 position
-        {
-            get { return new Vector2(mX, mY); }
-            set { mX = value.x; mY = value.y; }
-        }
-
-        public Vector2 size
-        {
-            get { return new Vector2(mWidth, mHeight); }
-            set { mWidth = value.x; mHeight = value.y; }
-        }
-
-        public Vector2 center
-        {
-            get { return new Vector2(mX + mWidth / 2f, mY + mHeight / 2f); }
-            set { mX = value.x - mWidth / 2f; mY = value.y - mHeight / 2f; }
-        }
 
         // Setting a min keeps the max where it is, as in Unity.
         public float xMin { get { return mX; } set { float old = xMax; mX = value; mWidth = old - mX; } }
@@ -68,23 +39,6 @@ namespace UnityEngine
         public bool Contains(Vector2 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public static bool operator ==(Rect a, Rect b) { return a.mX == b.mX && a.mY == b.mY && a.mWidth == b.mWidth && a.mHeight == b.mHeight; }
-        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
-        public bool Equals(Rect other) { return this == other; }
-        public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
-        public override int GetHashCode() { return mX.GetHashCode() ^ (mWidth.GetHashCode() << 2) ^ (mY.GetHashCode() >> 2) ^ (mHeight.GetHashCode() >> 1); }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", mX, mY, mWidth, mHeight);
         }
     }
 }

@@ -10,11 +10,6 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, Object> sPlaceholders = new Dictionary<string, Object>();
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance;

@@ -21,12 +21,6 @@ namespace UnityEngine
             mPixels = new Color[width * height];
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            if (x < 0 || y < 0 || x >= width || y >= height) return Color.clear;
-            return mPixels[y * width + x];
-        }
-
         /// <summary>Out of range pixels are ignored.</summary>
         public void SetPixel(int x, int y, Color color)
         {
@@ -46,10 +40,6 @@ namespace UnityEngine
         }
 
         public void Apply()
-        {
-        }
-
-        public void Apply(bool updateMipmaps)
         {
         }
     }

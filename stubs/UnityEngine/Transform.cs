@@ -25,12 +25,6 @@ namespace UnityEngine
             set { mLocalPosition = mParent == null ? value : value - mParent.position; }
         }
 
-        public Vector3 localPosition
-        {
-            get { return mLocalPosition; }
-            set { mLocalPosition = value; }
-        }
-
         public Quaternion rotation
         {
             get { return mParent == null ? mLocalRotation : mParent.rotation * mLocalRotation; }
@@ -41,18 +35,6 @@ namespace UnityEngine
         {
             get { return mLocalRotation; }
             set { mLocalRotation = value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return mLocalRotation.eulerAngles; }
-            set { mLocalRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 localScale
@@ -78,16 +60,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.mParent != null) t = t.mParent;
-                return t;
-            }
-        }
-
         public int childCount { get { return mChildren.Count; } }
 
         public int GetChildCount()
@@ -98,14 +70,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return mChildren[index];
-        }
-
-        /// <summary>The direct child with that name, or null.</summary>
-        public Transform Find(string name)
-        {
-            foreach (Transform child in mChildren)
-                if (child.name == name) return child;
-            return null;
         }
 
         public IEnumerator GetEnumerator()

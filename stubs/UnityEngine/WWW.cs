@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         private readonly string mUrl;
         private volatile bool mIsDone;
@@ -19,8 +19,6 @@ namespace UnityEngine
             mUrl = url;
             Task.Run(() => Get()).Wait();
         }
-
-        public string url { get { return mUrl; } }
 
         /// <summary>True once the request has finished, with or without an error.</summary>
         public bool isDone { get { return mIsDone; } }
@@ -49,10 +47,6 @@ namespace UnityEngine
                 mError = e.Message;
             }
             mIsDone = true;
-        }
-
-        public void Dispose()
-        {
         }
     }
 }
