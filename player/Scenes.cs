@@ -66,7 +66,10 @@ public static class Scenes
 		ui.AddComponent<ZaltevikWrapperCallbackManager>();
 	}
 
-	/// <summary>The generic level: each kind of level object once.</summary>
+	/// <summary>
+	/// The generic level: each kind of level object once, but for two boards and two camera targets,
+	/// so that the order of burning and a change of target show.
+	/// </summary>
 	static GameObject BuildLevel(string name)
 	{
 		GameObject level = new GameObject(name);
