@@ -58,7 +58,7 @@ public class ZaltevikMenuLevel : ZaltevikGUIMenuScreen {
 	
 	/// <summary>
 	/// Set by a subclass whose initScreen builds all the widgets of the screen. The base has no
-	/// design of its own.
+	/// design of its own, so nothing reads it.
 	/// </summary>
 	protected bool overrideLevelDesign = false;
 	
@@ -105,31 +105,16 @@ public class ZaltevikMenuLevel : ZaltevikGUIMenuScreen {
 	
 	
 	public override void preInitScreen() {
-		// Set default textures.
-		if (textureButtonBack == null) {
-			textureButtonBack = ZaltevikTextureManager.GetTexture("default_btn_back");
-		}
-		if (textureLevelStar == null) {
-			textureLevelStar = ZaltevikTextureManager.GetTexture("default_img_level_star");
-		}
-		if (textureLevelStarDisabled == null) {
-			textureLevelStarDisabled = ZaltevikTextureManager.GetTexture("default_img_level_star_disabled");
-		}
-		
 		// The status textures are needed by initScreen, which builds the status sprite.
 		textureStatusNormal = ZaltevikTextureManager.GetTexture("status_normal");
 		textureStatusLoading = ZaltevikTextureManager.GetTexture("status_loading");
 		textureStatusError = ZaltevikTextureManager.GetTexture("status_error");
 		textureStatusNoAccount = ZaltevikTextureManager.GetTexture("status_no_account");
-		
-		if (!overrideLevelDesign) {
-			ZaltevikUtil.showLog("ZaltevikMenuLevel has no design of its own: build it in initScreen and set overrideLevelDesign", 1);
-		}
 	}
 	
 	public override void postInitScreen() {
-		// The world label is only set here, so it is right when the menu jumps straight to this
-		// screen.
+		// initScreen leaves the world label empty: set it now, for a menu that jumps straight to
+		// this screen with no world pressed.
 		updateLevelSelectionScreen();
 		
 		// The status widgets exist now: start the profile sync, which shows its status here.

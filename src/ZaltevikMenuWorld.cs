@@ -37,7 +37,7 @@ public class ZaltevikMenuWorld : ZaltevikGUIMenuScreen {
 	
 	/// <summary>
 	/// Set by a subclass whose initScreen builds all the widgets of the screen. The base has no
-	/// design of its own.
+	/// design of its own, so nothing reads it.
 	/// </summary>
 	protected bool overrideWorldDesign = false;
 	
@@ -91,25 +91,10 @@ public class ZaltevikMenuWorld : ZaltevikGUIMenuScreen {
 	}
 	
 	
-	public override void preInitScreen() {
-		// Set default textures.
-		if (textureButtonBack == null) {
-			textureButtonBack = ZaltevikTextureManager.GetTexture("default_btn_back");
-		}
-		if (textureLevelStar == null) {
-			textureLevelStar = ZaltevikTextureManager.GetTexture("default_img_level_star");
-		}
-		
-		if (!overrideWorldDesign) {
-			ZaltevikUtil.showLog("ZaltevikMenuWorld has no design of its own: build it in initScreen and set overrideWorldDesign", 1);
-		}
-	}
-	
 	/// <summary>
 	/// Refreshes the screen from PlayerPrefs (the account data calls it after a profile load).
 	/// </summary>
 	public virtual void updateWorldSelectionScreen() {
-		mLabelTotalStar.setText("Total: " + PlayerPrefs.GetInt("GAME_NB_STAR", 0) + "/" + (ZaltevikGameManager.NB_WORLD * ZaltevikGameManager.NB_LEVEL_PER_WORLD * 3));
 	}
 	
 	public virtual void onWorldPressed(object _command) {

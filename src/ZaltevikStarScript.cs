@@ -29,10 +29,6 @@ public class ZaltevikStarScript : MonoBehaviour {
 	// Seconds from the minimum to the maximum brightness.
 	private const float LENS_PULSE_DURATION = 1.0f;
 	
-	// A contact may come from several colliders of the same character in one frame, and the
-	// destroy only takes effect at the end of the frame.
-	private bool mTaken = false;
-	
 	
 	
 	//
@@ -87,10 +83,9 @@ public class ZaltevikStarScript : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider _other) {
-		if (mTaken || !checkStarCollision(_other)) {
+		if (!checkStarCollision(_other)) {
 			return;
 		}
-		mTaken = true;
 		
 		// The top star at index NB_STAR_TAKEN lights, so this comes before the count goes up.
 		ZaltevikGameManager.instance.GetComponent<ZaltevikGameGUIManager>().StartUpdateStarTexture();

@@ -1,7 +1,7 @@
 // Stand-in for the phone platform plug-in (device, ads, billing, social networks, analytics, account).
 // The real plug-in is not rebuilt: each call prints one line "[platform] <member> <arguments>" and is kept
 // in ZaltevikWrapper.calls for tests. Device answers come from this machine; the device id and the account
-// are kept in a file beside the PlayerPrefs file (PlayerPrefs.path + ".device"), in memory when that is null.
+// are kept in a file beside the PlayerPrefs file (PlayerPrefs.path + ".device").
 // Billing always answers unpaid: purchases end cancelled and the banner is never removed.
 using System;
 using System.Collections.Generic;
@@ -34,10 +34,9 @@ namespace zaltevik {
 			return mInstance;
 		}
 
-		public bool bannerCreated { get; private set; }
 		public bool bannerShown { get; private set; }
 
-		private bool mDeviceLoaded;
+		private bool mBannerCreated;
 		private string mDeviceFile;
 		private string mUDID;
 		private bool mAccountCreated;
@@ -48,30 +47,23 @@ namespace zaltevik {
 			Console.WriteLine("[platform] " + line);
 		}
 
-		// Device id and account, read again whenever PlayerPrefs moves to another file.
+		// Device id and account, read once.
 		private void loadDevice() {
-			string file = PlayerPrefs.path == null ? null : PlayerPrefs.path + ".device";
-			if (mDeviceLoaded && file == mDeviceFile)
+			if (mUDID != null)
 				return;
-			mDeviceLoaded = true;
-			mDeviceFile = file;
-			mUDID = null;
-			mAccountCreated = false;
-			if (file != null && File.Exists(file)) {
-				string[] lines = File.ReadAllLines(file);
-				if (lines.Length > 0 && lines[0].Length > 0) mUDID = lines[0];
-				mAccountCreated = lines.Length > 1 && lines[1] == "account";
-			}
-			if (mUDID == null) {
+			mDeviceFile = PlayerPrefs.path + ".device";
+			if (File.Exists(mDeviceFile)) {
+				string[] lines = File.ReadAllLines(mDeviceFile);
+				mUDID = lines[0];
+				mAccountCreated = lines[1] == "account";
+			} else {
 				mUDID = Guid.NewGuid().ToString();
 				saveDevice();
 			}
 		}
 
 		private void saveDevice() {
-			if (mDeviceFile != null) {
-				File.WriteAllText(mDeviceFile, mUDID + "\n" + (mAccountCreated ? "account" : "") + "\n");
-			}
+			File.WriteAllText(mDeviceFile, mUDID + "\n" + (mAccountCreated ? "account" : "") + "\n");
 		}
 
 		private static ZaltevikWrapperCallbackManager callbackManager() {
@@ -96,9 +88,7 @@ namespace zaltevik {
 		public string getLanguage() {
 			record("getLanguage");
 			CultureInfo culture = CultureInfo.CurrentUICulture;
-			if (culture.Name == string.Empty || string.IsNullOrEmpty(culture.ThreeLetterISOLanguageName))
-				return "eng";
-			return culture.ThreeLetterISOLanguageName;
+			return culture.Name == string.Empty ? "eng" : culture.ThreeLetterISOLanguageName;
 		}
 
 		public string getAndroidVersion() {
@@ -171,12 +161,12 @@ namespace zaltevik {
 
 		public void createBanner(int _position) {
 			record("createBanner", _position);
-			bannerCreated = true;
+			mBannerCreated = true;
 		}
 
 		public void showBanner() {
 			record("showBanner");
-			bannerShown = bannerCreated;
+			bannerShown = mBannerCreated;
 		}
 
 		public void hideBanner() {

@@ -58,7 +58,20 @@ public static unsafe class Play
 	{
 		GUIRecord r = Drawn(name);
 		Assert.True(r != null, name + " is not drawn");
-		Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", r.rect.x + r.rect.width / 2, r.rect.y + r.rect.height / 2));
+		Tap(r);
+	}
+
+	/// <summary>Taps the middle of that draw.</summary>
+	public static void Tap(GUIRecord r)
+	{
+		Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", r.rect.x + r.rect.width / 2, r.rect.y + r.rect.height / 2));
+	}
+
+	/// <summary>Taps that object where the main camera shows it.</summary>
+	public static void Tap(GameObject go)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+		Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, Screen.height - p.y));
 	}
 
 	/// <summary>

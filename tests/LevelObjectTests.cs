@@ -8,12 +8,6 @@ using static Play;
 /// <summary>The level's objects (jobs L9–L16), each through the player's scenes.</summary>
 public class LevelObjectTests
 {
-	static void TapObject(GameObject go)
-	{
-		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
-		Play.Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, Screen.height - p.y));
-	}
-
 	[Fact]
 	public void L9_FallingBoardFallsFadesAndItsFireStops()
 	{
@@ -21,7 +15,7 @@ public class LevelObjectTests
 		Running();
 		GameObject board = GameObject.Find("FallingHellBoard");
 		Transform fire = board.transform.GetChild(0);
-		TapObject(board);
+		Play.Tap(board);
 		Assert.True(board.GetComponent<FallingBoardScript>().isFalling);
 		for (int i = 0; i < 3; i++)
 		{
@@ -246,7 +240,7 @@ public class LevelObjectTests
 		Assert.Equal("img_monocle_head_square", TextureOf(angelItems.mCharacterHeadItem.gameObject));
 		Assert.Equal("img_monocle_body_square", TextureOf(angelItems.mCharacterBodyItem.gameObject));
 		Assert.Equal("img_worker_head_square", TextureOf(demonItems.mCharacterHeadItem.gameObject));
-		TapObject(angel);
+		Play.Tap(angel);
 		Assert.Equal("img_monocle_head_circle", TextureOf(angelItems.mCharacterHeadItem.gameObject));
 		Assert.Equal("img_monocle_body_circle", TextureOf(angelItems.mCharacterBodyItem.gameObject));
 	}

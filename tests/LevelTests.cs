@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -36,20 +35,16 @@ public class LevelTests
 	{
 		OpenLevel(Prefs("PREF_ITEM_ANGEL_BODY", "Items/img_monocle_body_circle"), 1, 1);
 		GameObject angel = GameObject.Find("Angel");
-		Vector3 p = Camera.main.WorldToScreenPoint(angel.transform.position);
-		string tap = string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, Screen.height - p.y);
-		Play.Do(tap);
+		Play.Tap(angel);
 		Assert.True(angel.GetComponent<ChangingForm>().isBox, "nothing before the level runs");
 		Running();
-		p = Camera.main.WorldToScreenPoint(angel.transform.position);
-		tap = string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", p.x, Screen.height - p.y);
 		Assert.Equal("img_monocle_body_square", angel.GetComponent<CharacterItemScript>().mCharacterBodyItem.renderer.material.mainTexture.name);
-		Play.Do(tap);
+		Play.Tap(angel);
 		Assert.Equal("angel_circle", TextureOf(GameObject.Find("Angel")));
 		Assert.False(angel.GetComponent<SphereCollider>().isTrigger);
 		Assert.True(angel.GetComponent<BoxCollider>().isTrigger);
 		Assert.Equal("img_monocle_body_circle", angel.GetComponent<CharacterItemScript>().mCharacterBodyItem.renderer.material.mainTexture.name);
-		Play.Do(tap);
+		Play.Tap(angel);
 		Assert.Equal("angel_square", TextureOf(GameObject.Find("Angel")));
 		Assert.True(angel.GetComponent<SphereCollider>().isTrigger);
 		Assert.False(angel.GetComponent<BoxCollider>().isTrigger);

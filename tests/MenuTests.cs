@@ -5,7 +5,7 @@ using static Play;
 public class MenuTests
 {
 	[Fact]
-	public void StartShowsTheCenterScreen()
+	public void M1_StartShowsTheCenterScreen()
 	{
 		Play.Start();
 		Play.Do("wait 3");
@@ -323,7 +323,7 @@ public class MenuTests
 		// 43 goals, four rows shown: the last row is the last goal after 39 presses.
 		Assert.Equal(39, presses);
 		string last = GUI.records.FindAll(r => r.kind == "label")[6].name;
-		Play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", down.rect.x + down.rect.width / 2, down.rect.y + down.rect.height / 2));
+		Play.Tap(down);
 		Assert.Equal(last, GUI.records.FindAll(r => r.kind == "label")[6].name);
 		while (Play.Drawn("img_arrow_up") != null && presses > -100)
 		{

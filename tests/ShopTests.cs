@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 using zaltevik;
@@ -25,8 +24,7 @@ public class ShopTests
 	// Taps the middle of the n-th draw of that name in the last frame.
 	static void TapNth(string name, int n)
 	{
-		GUIRecord r = All(name)[n];
-		Play.Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", r.rect.x + r.rect.width / 2, r.rect.y + r.rect.height / 2));
+		Play.Tap(All(name)[n]);
 	}
 
 	// The texture drawn on the slot button under the n-th item (0-3 heads, 4-7 bodies).

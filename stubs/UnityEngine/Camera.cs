@@ -33,7 +33,7 @@ namespace UnityEngine
             Vector3 eye = transform.position;
             float x = eye.x + (position.x / Screen.width * 2f - 1f) * HalfWidth;
             float y = eye.y + (position.y / Screen.height * 2f - 1f) * orthographicSize;
-            return new Ray(new Vector3(x, y, eye.z), new Vector3(0f, 0f, 1f));
+            return new Ray(new Vector3(x, y, eye.z));
         }
 
         /// <summary>Pixels from the bottom-left; z is the distance in front of the camera.</summary>

@@ -138,21 +138,7 @@ namespace UnityEngine
         {
             object[] args = value == null ? new object[0] : new object[] { value };
             MethodInfo m = FindMethod(GetType(), methodName, args);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            {
-                Engine.LogError("Coroutine '" + methodName + "' couldn't be started on " + GetType().Name);
-                return null;
-            }
-            IEnumerator routine;
-            try
-            {
-                routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : args);
-            }
-            catch (TargetInvocationException e)
-            {
-                Engine.LogException(GetType().Name + "." + methodName, e.InnerException ?? e);
-                return null;
-            }
+            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : args);
             return Coroutine.Start(this, routine, methodName);
         }
 

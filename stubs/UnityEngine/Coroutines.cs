@@ -42,7 +42,6 @@ namespace UnityEngine
         private object mWait;
         private double mWakeTime;
         private int mLastFrame = -1;
-        private bool mStopped;
         internal bool mDone;
 
         private Coroutine(MonoBehaviour owner, IEnumerator routine, string name)
@@ -56,11 +55,6 @@ namespace UnityEngine
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string name)
         {
             Coroutine c = new Coroutine(owner, routine, name);
-            if (routine == null)
-            {
-                c.mDone = true;
-                return c;
-            }
             c.Advance();
             if (!c.mDone) sRunning.Add(c);
             return c;
@@ -71,7 +65,7 @@ namespace UnityEngine
         {
             foreach (Coroutine c in sRunning)
             {
-                if (ReferenceEquals(c.mOwner, owner) && (name == null || c.mName == name)) c.End(true);
+                if (ReferenceEquals(c.mOwner, owner) && (name == null || c.mName == name)) c.mDone = true;
             }
         }
 
@@ -82,11 +76,7 @@ namespace UnityEngine
             {
                 for (Transform t = c.mOwner.mGameObject.mTransform; t != null; t = t.mParent)
                 {
-                    if (ReferenceEquals(t.gameObject, go))
-                    {
-                        c.End(true);
-                        break;
-                    }
+                    if (ReferenceEquals(t.gameObject, go)) c.mDone = true;
                 }
             }
         }
@@ -94,13 +84,13 @@ namespace UnityEngine
         internal static void StopDestroyed()
         {
             foreach (Coroutine c in sRunning)
-                if (c.mOwner.mDestroyed) c.End(true);
+                if (c.mOwner.mDestroyed) c.mDone = true;
             sRunning.RemoveAll(c => c.mDone);
         }
 
         internal static void Clear()
         {
-            foreach (Coroutine c in sRunning) c.End(true);
+            foreach (Coroutine c in sRunning) c.mDone = true;
             sRunning = new List<Coroutine>();
         }
 
@@ -111,7 +101,7 @@ namespace UnityEngine
             foreach (Coroutine c in sRunning.ToArray())
             {
                 if (c.mDone) continue;
-                if (c.mOwner.mDestroyed || !c.mOwner.mGameObject.activeInHierarchy) c.End(true);
+                if (c.mOwner.mDestroyed || !c.mOwner.mGameObject.activeInHierarchy) c.mDone = true;
                 else if (c.mLastFrame != Engine.frameCount && c.WaitIsOver()) c.Advance();
             }
             sRunning.RemoveAll(c => c.mDone);
@@ -124,12 +114,6 @@ namespace UnityEngine
             if (mWait is AsyncOperation) return ((AsyncOperation)mWait).isDone;
             if (mWait is WWW) return ((WWW)mWait).isDone;
             return true;
-        }
-
-        private void End(bool stopped)
-        {
-            mStopped |= stopped;
-            mDone = true;
         }
 
         private void Advance()
@@ -147,16 +131,16 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Engine.LogException("coroutine of " + mOwner.GetType().Name, e);
-                    End(false);
+                    mDone = true;
                     return;
                 }
-                if (mStopped) return;
+                if (mDone) return;
                 if (!more)
                 {
                     mStack.Pop();
                     if (mStack.Count == 0)
                     {
-                        End(false);
+                        mDone = true;
                         return;
                     }
                     continue;

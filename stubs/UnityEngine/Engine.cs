@@ -14,7 +14,7 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> sPendingStart = new List<MonoBehaviour>();
         // Not null while a scene build runs: the behaviours whose Awake waits for its end.
         private static List<MonoBehaviour> sPendingAwake;
-        private static int sPrefabBuilds;
+        private static bool sBuildingPrefab;
         private static readonly List<KeyValuePair<Object, double>> sDestroys = new List<KeyValuePair<Object, double>>();
         private static readonly Dictionary<string, Action> sScenes = new Dictionary<string, Action>();
         private static readonly Dictionary<string, Func<GameObject>> sPrefabBuilders = new Dictionary<string, Func<GameObject>>();
@@ -36,7 +36,7 @@ namespace UnityEngine
             sBehaviours.Clear();
             sPendingStart.Clear();
             sPendingAwake = null;
-            sPrefabBuilds = 0;
+            sBuildingPrefab = false;
             sDestroys.Clear();
             sScenes.Clear();
             sPrefabBuilders.Clear();
@@ -65,7 +65,6 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Func<GameObject> build)
         {
             sPrefabBuilders[path] = build;
-            sPrefabs.Remove(path);
         }
 
         /// <summary>Destroys the scene objects that are not under a DontDestroyOnLoad root, builds the scene, runs Awake
@@ -79,21 +78,9 @@ namespace UnityEngine
                 if (!go.mIsPrefab && !go.mDestroyed && go.mTransform.mParent == null && !go.mDontDestroyOnLoad) DestroyNow(go);
             }
             RemoveDestroyed();
-            List<MonoBehaviour> outer = sPendingAwake;
             List<MonoBehaviour> built = sPendingAwake = new List<MonoBehaviour>();
-            try
-            {
-                build();
-            }
-            finally
-            {
-                sPendingAwake = outer;
-            }
-            if (outer != null)
-            {
-                outer.AddRange(built);
-                return;
-            }
+            build();
+            sPendingAwake = null;
             Awake(built);
             // What the new objects destroyed in their Awake (e.g. a second copy of a kept object) goes at once, as
             // Unity's load ends with the end of a frame.
@@ -147,7 +134,7 @@ namespace UnityEngine
 
         internal static void Register(GameObject go)
         {
-            go.mIsPrefab = sPrefabBuilds > 0;
+            go.mIsPrefab = sBuildingPrefab;
             sObjects.Add(go);
         }
 
@@ -202,15 +189,9 @@ namespace UnityEngine
             if (sPrefabs.TryGetValue(path, out prefab)) return prefab;
             Func<GameObject> build;
             if (!sPrefabBuilders.TryGetValue(path, out build)) return null;
-            sPrefabBuilds++;
-            try
-            {
-                prefab = build();
-            }
-            finally
-            {
-                sPrefabBuilds--;
-            }
+            sBuildingPrefab = true;
+            prefab = build();
+            sBuildingPrefab = false;
             sPrefabs[path] = prefab;
             return prefab;
         }
@@ -231,11 +212,6 @@ namespace UnityEngine
         {
             string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
             Console.Error.WriteLine("[exception] " + where + ": " + e.GetType().Name + ": " + e.Message + " " + at);
-        }
-
-        internal static void LogError(string message)
-        {
-            Console.Error.WriteLine("[error] " + message);
         }
 
         // ---- the frame's phases ----
@@ -286,14 +262,9 @@ namespace UnityEngine
                 go.mDestroyed = true;
                 return;
             }
-            Component component = obj as Component;
-            if (component is Transform)
-            {
-                LogError("Destroying the Transform of " + component.name + " is not allowed; destroy the GameObject");
-                return;
-            }
-            if (component != null) component.mGameObject.mComponents.Remove(component);
-            obj.mDestroyed = true;
+            Component component = (Component)obj;
+            component.mGameObject.mComponents.Remove(component);
+            component.mDestroyed = true;
         }
 
         private static void RemoveDestroyed()

@@ -10,49 +10,24 @@ namespace UnityEngine
         /// <summary>What the current frame drew, in call order.</summary>
         public static List<GUIRecord> records = new List<GUIRecord>();
 
-        private static GUISkin sSkin;
-        private static GUISkin sDefaultSkin;
-        private static Color sColor = Color.white;
-        private static Matrix4x4 sMatrix = Matrix4x4.identity;
-
         public static int depth { get; set; }
-
-        /// <summary>Never null: setting null gives back the default skin, as in Unity.</summary>
-        public static GUISkin skin
-        {
-            get
-            {
-                if (sSkin != null) return sSkin;
-                if (sDefaultSkin == null) sDefaultSkin = new GUISkin();
-                return sDefaultSkin;
-            }
-            set { sSkin = value; }
-        }
-
-        public static Color color
-        {
-            get { return sColor; }
-            set { sColor = value; }
-        }
+        public static GUISkin skin { get; set; } = new GUISkin();
+        public static Color color { get; set; } = Color.white;
 
         /// <summary>A property, as in Unity: GUI.matrix.SetTRS(...) changes a copy only.</summary>
-        public static Matrix4x4 matrix
-        {
-            get { return sMatrix; }
-            set { sMatrix = value; }
-        }
+        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
         /// <summary>Clears the records and puts color and matrix back to white and identity, as each OnGUI pass starts.</summary>
         public static void BeginFrame()
         {
             records.Clear();
-            sColor = Color.white;
-            sMatrix = Matrix4x4.identity;
+            color = Color.white;
+            matrix = Matrix4x4.identity;
         }
 
         public static void DrawTexture(Rect position, Texture image)
         {
-            Record("texture", image == null ? null : image.name, position, image == null);
+            if (image != null) Record("texture", image.name, position);
         }
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
@@ -62,24 +37,23 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text, GUIStyle style)
         {
-            Record("label", text, position, false);
+            Record("label", text, position);
         }
 
         /// <summary>Recorded; never pressed (input goes through Input).</summary>
         public static bool Button(Rect position, string text)
         {
-            Record("button", text, position, false);
+            Record("button", text, position);
             return false;
         }
 
-        private static void Record(string kind, string name, Rect position, bool skip)
+        private static void Record(string kind, string name, Rect position)
         {
-            if (skip) return;
             GUIRecord r = new GUIRecord();
             r.kind = kind;
             r.name = name;
-            r.rect = new Rect(position.x + sMatrix.m03, position.y + sMatrix.m13, position.width, position.height);
-            r.alpha = Mathf.Clamp01(sColor.a); // drawn colours saturate at 1, as on screen
+            r.rect = new Rect(position.x + matrix.m03, position.y + matrix.m13, position.width, position.height);
+            r.alpha = Mathf.Clamp01(color.a); // drawn colours saturate at 1, as on screen
             records.Add(r);
         }
     }
@@ -107,7 +81,6 @@ namespace UnityEngine
     {
         public int fontSize { get; set; }
         public TextAnchor alignment { get; set; }
-        public bool wordWrap { get; set; }
         public GUIStyleState normal { get; set; }
 
         public GUIStyle()
@@ -119,17 +92,14 @@ namespace UnityEngine
         {
             fontSize = other.fontSize;
             alignment = other.alignment;
-            wordWrap = other.wordWrap;
             normal = new GUIStyleState();
             normal.textColor = other.normal.textColor;
-            normal.background = other.normal.background;
         }
     }
 
     public class GUIStyleState
     {
         public Color textColor { get; set; }
-        public Texture2D background { get; set; }
 
         public GUIStyleState()
         {

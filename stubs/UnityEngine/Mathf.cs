@@ -22,14 +22,6 @@ namespace UnityEngine
         // Unity rounds halves to even (Math.Round).
         public static float Round(float f) { return (float)Math.Round(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
-        public static float Floor(float f) { return (float)Math.Floor(f); }
-
-        public static float Clamp(float value, float min, float max)
-        {
-            if (value < min) value = min;
-            else if (value > max) value = max;
-            return value;
-        }
 
         public static float Clamp01(float value)
         {
@@ -51,14 +43,9 @@ namespace UnityEngine
             return to * t + from * (1f - t);
         }
 
-        public static float Repeat(float t, float length)
-        {
-            return Clamp(t - Floor(t / length) * length, 0f, length);
-        }
-
         public static float PingPong(float t, float length)
         {
-            t = Repeat(t, length * 2f);
+            t -= (float)Math.Floor(t / (length * 2f)) * (length * 2f);
             return length - Math.Abs(t - length);
         }
     }

@@ -1,7 +1,6 @@
 // Part of the plain stand-in for the Unity engine: Object, the base of every engine object (null when destroyed,
 // Destroy at the end of the frame, Instantiate, Find*OfType, DontDestroyOnLoad).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -89,7 +88,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Instantiator.Copy(original, true, position, rotation);
+            return Instantiator.Copy(original, position, rotation);
         }
 
         /// <summary>The first active scene object of that type, or null.</summary>
@@ -101,7 +100,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(Engine.FindSceneObjects(type)).ToArray();
+            return Engine.FindSceneObjects(type).ToArray();
         }
 
         public static Object[] FindSceneObjectsOfType(Type type)
@@ -111,20 +110,19 @@ namespace UnityEngine
     }
 
     /// <summary>Instantiate: copies a GameObject's hierarchy and components. Fields of the copied scripts (any
-    /// visibility, arrays and List&lt;T&gt; too) that point at an object inside the original hierarchy point at its copy.</summary>
+    /// visibility) that point at an object inside the original hierarchy point at its copy.</summary>
     internal static class Instantiator
     {
-        internal static Object Copy(Object original, bool placed, Vector3 position, Quaternion rotation)
+        internal static Object Copy(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject;
             if ((object)source == null && original is Component) source = ((Component)original).gameObject;
-            if (source == null) throw new ArgumentException("Instantiate copies a live GameObject or Component, not " + original);
             Dictionary<object, Object> map = new Dictionary<object, Object>(ReferenceEqualityComparer.Instance);
             List<Component> copies = new List<Component>();
             GameObject root = CopyObject(source, null, map, copies);
             root.name = source.name + "(Clone)";
-            root.mTransform.mLocalPosition = placed ? position : source.mTransform.position;
-            root.mTransform.mLocalRotation = placed ? rotation : source.mTransform.rotation;
+            root.mTransform.mLocalPosition = position;
+            root.mTransform.mLocalRotation = rotation;
             foreach (Component c in copies) Remap(c, map);
             Engine.ComponentsCreated(copies);
             return map[original];
@@ -159,42 +157,11 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    Object copy;
                     object value = f.GetValue(c);
-                    object copy = RemapValue(value, map);
-                    if (!ReferenceEquals(value, copy)) f.SetValue(c, copy);
+                    if (value != null && map.TryGetValue(value, out copy)) f.SetValue(c, copy);
                 }
             }
-        }
-
-        /// <summary>An object of the original hierarchy becomes its copy; arrays and lists are copied (as Unity's
-        /// serialization does) with their elements mapped.</summary>
-        private static object RemapValue(object value, Dictionary<object, Object> map)
-        {
-            if (value == null) return null;
-            Object mapped;
-            if (value is Object) return map.TryGetValue(value, out mapped) ? mapped : value;
-            Array array = value as Array;
-            if (array != null && array.Rank == 1)
-            {
-                Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++)
-                {
-                    object e = copy.GetValue(i);
-                    if (e is Object && map.TryGetValue(e, out mapped)) copy.SetValue(mapped, i);
-                }
-                return copy;
-            }
-            Type type = value.GetType();
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList copy = (IList)Activator.CreateInstance(type, value);
-                for (int i = 0; i < copy.Count; i++)
-                {
-                    if (copy[i] is Object && map.TryGetValue(copy[i], out mapped)) copy[i] = mapped;
-                }
-                return copy;
-            }
-            return value;
         }
     }
 }

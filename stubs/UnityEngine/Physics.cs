@@ -5,16 +5,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    /// <summary>A ray along +z, the camera's view.</summary>
     public struct Ray
     {
-        public Ray(Vector3 origin, Vector3 direction)
+        public Ray(Vector3 origin)
         {
             this.origin = origin;
-            this.direction = direction.normalized;
         }
 
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get; set; }
+        public Vector3 origin { get; }
     }
 
     public struct RaycastHit
@@ -30,23 +29,16 @@ namespace UnityEngine
         // The collider pairs (ids, smaller first) that touched in the last frame.
         private static HashSet<long> sContacts = new HashSet<long>();
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
-        {
-            return Raycast(ray, out hitInfo, distance, -1);
-        }
-
         /// <summary>The nearest collider along the ray (in z) whose box holds the ray's x,y.</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
             hitInfo = new RaycastHit();
             bool found = false;
             float x = ray.origin.x, y = ray.origin.y;
             foreach (Collider c in ActiveColliders())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 if (x < c.MinX || x > c.MaxX || y < c.MinY || y > c.MaxY) continue;
-                float z = c.transform.position.z;
-                float along = ray.direction.z < 0f ? ray.origin.z - z : z - ray.origin.z;
+                float along = c.transform.position.z - ray.origin.z;
                 if (along < 0f || along > distance || (found && along >= hitInfo.mDistance)) continue;
                 hitInfo.mCollider = c;
                 hitInfo.mDistance = along;

@@ -1,6 +1,5 @@
 // Part of the plain stand-in for the Unity engine: PlayerPrefs, kept in memory and, once Open(file) is called, in that
-// text file, rewritten whole on each change. One entry a line: type (i, f or s), tab, key, tab, value; backslash,
-// tab, CR and LF in keys and values are escaped as \\, \t, \r, \n.
+// text file, rewritten whole on each change. One entry a line: type (i or s), tab, key, tab, value.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -24,20 +23,18 @@ namespace UnityEngine
 
         /// <summary>
         /// Forgets the current store, loads the file if it exists, and from then on writes the whole
-        /// store to it on each change. Open(null) goes back to an empty store in memory only.
+        /// store to it on each change.
         /// </summary>
         public static void Open(string file)
         {
             sStore.Clear();
             sPath = file;
-            if (file == null || !File.Exists(file))
+            if (!File.Exists(file))
                 return;
             foreach (string line in File.ReadAllLines(file))
             {
                 string[] parts = line.Split('\t');
-                if (parts.Length != 3 || parts[0].Length != 1)
-                    continue;
-                sStore[Unescape(parts[1])] = new Entry { type = parts[0][0], value = Unescape(parts[2]) };
+                sStore[parts[1]] = new Entry { type = parts[0][0], value = parts[2] };
             }
         }
 
@@ -68,55 +65,20 @@ namespace UnityEngine
 
         public static void SetString(string key, string value)
         {
-            Set(key, 's', value ?? "");
-        }
-
-        /// <summary>Writes the store to the file (each change already does).</summary>
-        public static void Save()
-        {
-            if (sPath == null)
-                return;
-            StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<string, Entry> kv in sStore)
-            {
-                sb.Append(kv.Value.type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.value)).Append('\n');
-            }
-            string dir = Path.GetDirectoryName(Path.GetFullPath(sPath));
-            if (!string.IsNullOrEmpty(dir))
-                Directory.CreateDirectory(dir);
-            File.WriteAllText(sPath, sb.ToString());
+            Set(key, 's', value);
         }
 
         private static void Set(string key, char type, string value)
         {
             sStore[key] = new Entry { type = type, value = value };
-            Save();
-        }
-
-        private static string Escape(string s)
-        {
-            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n");
-        }
-
-        private static string Unescape(string s)
-        {
-            if (s.IndexOf('\\') < 0)
-                return s;
-            StringBuilder sb = new StringBuilder(s.Length);
-            for (int i = 0; i < s.Length; i++)
+            if (sPath == null)
+                return;
+            StringBuilder sb = new StringBuilder();
+            foreach (KeyValuePair<string, Entry> kv in sStore)
             {
-                char c = s[i];
-                if (c == '\\' && i + 1 < s.Length)
-                {
-                    char n = s[++i];
-                    sb.Append(n == 't' ? '\t' : n == 'r' ? '\r' : n == 'n' ? '\n' : n);
-                }
-                else
-                {
-                    sb.Append(c);
-                }
+                sb.Append(kv.Value.type).Append('\t').Append(kv.Key).Append('\t').Append(kv.Value.value).Append('\n');
             }
-            return sb.ToString();
+            File.WriteAllText(sPath, sb.ToString());
         }
     }
 }

@@ -13,13 +13,13 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance;
-            if (type == typeof(Transform) || type == typeof(GameObject) || type == typeof(Object))
+            if (type == typeof(Transform) || type == typeof(GameObject))
             {
                 GameObject prefab = Engine.GetPrefab(path);
                 if (prefab == null) return null;
                 return type == typeof(Transform) ? (Object)prefab.transform : prefab;
             }
-            if (type != typeof(Texture2D) && type != typeof(Texture) && type != typeof(GUISkin) && type != typeof(AudioClip)) return null;
+            if (type != typeof(Texture2D) && type != typeof(GUISkin) && type != typeof(AudioClip)) return null;
             Object asset;
             if (!sPlaceholders.TryGetValue(path, out asset))
             {

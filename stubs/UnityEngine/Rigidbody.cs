@@ -36,13 +36,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (mIsKinematic) return;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (0.02f / mass); break;
-                case ForceMode.Acceleration: velocity += force * 0.02f; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-            }
+            velocity += mode == ForceMode.Force ? force * (0.02f / mass) : force / mass;
         }
 
         /// <summary>Away from the explosion, fading to nothing at its radius (upwardsModifier is ignored).</summary>

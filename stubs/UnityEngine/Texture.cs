@@ -1,42 +1,32 @@
-// Part of the plain stand-in for the Unity engine: Texture, Texture2D (a Color array of width*height, nothing drawn),
-// Material and Shader.
-using System.Collections.Generic;
-
+// Part of the plain stand-in for the Unity engine: Texture, Texture2D, Material and Shader; nothing is drawn.
 namespace UnityEngine
 {
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int width { get; set; }
+        public int height { get; set; }
     }
 
+    /// <summary>Keeps no pixels: GetPixels gives width*height clear ones, and setting them changes nothing.</summary>
     public class Texture2D : Texture
     {
-        private Color[] mPixels;
-
         public Texture2D(int width, int height)
         {
-            base.width = width;
-            base.height = height;
-            mPixels = new Color[width * height];
+            this.width = width;
+            this.height = height;
         }
 
-        /// <summary>Out of range pixels are ignored.</summary>
         public void SetPixel(int x, int y, Color color)
         {
-            if (x < 0 || y < 0 || x >= width || y >= height) return;
-            mPixels[y * width + x] = color;
         }
 
-        /// <summary>A copy of the pixels, row by row from the bottom.</summary>
         public Color[] GetPixels()
         {
-            return (Color[])mPixels.Clone();
+            return new Color[width * height];
         }
 
         public void SetPixels(Color[] colors)
         {
-            System.Array.Copy(colors, mPixels, System.Math.Min(colors.Length, mPixels.Length));
         }
 
         public void Apply()
@@ -46,15 +36,12 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
         public Vector2 mainTextureScale { get; set; }
-        public Vector2 mainTextureOffset { get; set; }
         public Color color { get; set; }
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             mainTextureScale = Vector2.one;
             color = Color.white;
         }
@@ -63,29 +50,17 @@ namespace UnityEngine
         public Material(Material source)
         {
             name = source.name;
-            shader = source.shader;
             mainTexture = source.mainTexture;
             mainTextureScale = source.mainTextureScale;
-            mainTextureOffset = source.mainTextureOffset;
             color = source.color;
         }
     }
 
     public class Shader : Object
     {
-        private static readonly Dictionary<string, Shader> sShaders = new Dictionary<string, Shader>();
-
-        /// <summary>The same Shader for the same name.</summary>
         public static Shader Find(string name)
         {
-            Shader s;
-            if (!sShaders.TryGetValue(name, out s))
-            {
-                s = new Shader();
-                s.name = name;
-                sShaders[name] = s;
-            }
-            return s;
+            return new Shader();
         }
     }
 }

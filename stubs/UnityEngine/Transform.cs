@@ -49,7 +49,6 @@ namespace UnityEngine
             get { return mParent; }
             set
             {
-                if (value == this) return;
                 Vector3 worldPosition = position;
                 Quaternion worldRotation = rotation;
                 if (mParent != null) mParent.mChildren.Remove(this);
