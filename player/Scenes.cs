@@ -217,7 +217,7 @@ public static class Scenes
 		go.tag = tag;
 		go.layer = LayerMask.NameToLayer("Character");
 		Show(go, box);
-		go.AddComponent<Rigidbody>();
+		go.AddComponent<Rigidbody>().useGravity = false;
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<SphereCollider>();
 		go.AddComponent<AnimationAngelTeleported>();

@@ -15,6 +15,7 @@ public class LevelObjectTests
 		Running();
 		GameObject board = GameObject.Find("FallingHellBoard");
 		Transform fire = board.transform.GetChild(0);
+		float y = board.transform.position.y;
 		Play.Tap(board);
 		Assert.True(board.GetComponent<FallingBoardScript>().isFalling);
 		for (int i = 0; i < 3; i++)
@@ -28,6 +29,7 @@ public class LevelObjectTests
 		Assert.False(board.rigidbody.isKinematic);
 		float alpha = board.renderer.material.color.a;
 		Assert.True(alpha > 0 && alpha < 1, "fading: " + alpha);
+		Assert.True(board.transform.position.y < y, "falling: " + board.transform.position.y);
 		Play.Do("wait 1");
 		Assert.Equal(0f, board.renderer.material.color.a);
 		Play.Do("wait 4.5");

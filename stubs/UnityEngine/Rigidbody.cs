@@ -1,5 +1,5 @@
-// Part of the plain stand-in for the Unity engine: Rigidbody, no gravity and no collisions. It keeps what it is
-// given; forces change its velocity, and a body that is not kinematic moves by its velocity each frame.
+// Part of the plain stand-in for the Unity engine: Rigidbody, with gravity and no collisions. It keeps what it is
+// given; forces and gravity change its velocity, and a body that is not kinematic moves by its velocity each frame.
 namespace UnityEngine
 {
     public class Rigidbody : Component
@@ -9,7 +9,7 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
-        /// <summary>Kept only: there is no gravity.</summary>
+        /// <summary>A body that is not kinematic gains gravity, (0, -9.81, 0) a second.</summary>
         public bool useGravity { get; set; } = true;
 
         /// <summary>A kinematic body is not moved by forces or velocity; making it kinematic stops it.</summary>
@@ -55,7 +55,9 @@ namespace UnityEngine
             foreach (Object o in Engine.FindSceneObjects(typeof(Rigidbody)))
             {
                 Rigidbody body = (Rigidbody)o;
-                if (!body.mIsKinematic && body.velocity != Vector3.zero) body.transform.position += body.velocity * Time.deltaTime;
+                if (body.mIsKinematic) continue;
+                if (body.useGravity) body.velocity += new Vector3(0f, -9.81f, 0f) * Time.deltaTime;
+                if (body.velocity != Vector3.zero) body.transform.position += body.velocity * Time.deltaTime;
             }
         }
     }
