@@ -106,12 +106,9 @@ public class ZaltevikMenuWorld : ZaltevikGUIMenuScreen {
 	//
 	
 	/// <summary>
-	/// The world buttons' callback: the button sound, then onWorldPressed.
+	/// The world buttons' callback: onWorldPressed.
 	/// </summary>
 	protected void preOnWorldPressed(object _command) {
-		// Play sound.
-		ZaltevikAudioManager.instance.PlaySound("bt_up", ZaltevikAudioManager.SOUND_TYPE.NORMAL);
-		
 		onWorldPressed(_command);
 	}
 	

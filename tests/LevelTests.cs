@@ -326,6 +326,23 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void TheWinPopupTakesNoTapWhileItSlidesIn()
+	{
+		OpenLevel(Prefs("MAX_WORLD", 4, "WORLD5MAX_LEVEL", 19), 5, 20);
+		Running();
+		Play.Do("move Demon 0 -14", "move DemonFixed 2 -14", "wait 2.8");
+		Play.Tap("btn_popup_next");
+		Assert.Equal(20, ZaltevikGameManager.CURRENT_LEVEL);
+		Assert.Equal(19, PlayerPrefs.GetInt("WORLD5MAX_LEVEL"));
+		Play.Do("wait 1");
+		Assert.Equal(20, PlayerPrefs.GetInt("WORLD5MAX_LEVEL"));
+		Play.Tap("btn_popup_next");
+		Play.Do("wait 2");
+		Assert.Equal(20, ZaltevikGameManager.CURRENT_LEVEL);
+		Assert.NotNull(Play.Drawn("world1"));
+	}
+
+	[Fact]
 	public void ASkipSavesZeroStarsAndMovesOn()
 	{
 		OpenLevel(Prefs("WORLD1MAX_LEVEL", 4, "WORLD1_NB_STAR", 7), 1, 5);

@@ -30,6 +30,7 @@ namespace zaltevik
         private bool mVisible = true;
         private float mOpacity = 1;
         private int mMoveCount = 0;
+        private bool mMoving = false;
 
         /// <summary>
         /// A widget built with a parent joins the parent's children, in the order of construction.
@@ -114,18 +115,21 @@ namespace zaltevik
         public void setOutside(DIRECTION _direction)
         {
             mMoveCount++;
+            mMoving = false;
             setPosition(getOutsidePosition(_direction));
             mVisible = false;
         }
 
         /// <summary>
-        /// Slides the widget out of the screen, then hides it. A later move stops this one.
+        /// Slides the widget out of the screen, then hides it. A later move stops this one. A sliding
+        /// widget takes no touch.
         /// </summary>
         public IEnumerator MoveOutside(DIRECTION _direction, float _seconds, Interpolator.OnFinished _onFinished, INTERPOLATOR _interpolator)
         {
             int move = ++mMoveCount;
             Vector2 end = getOutsidePosition(_direction);
             Interpolator interpo = createInterpolator(_interpolator, _seconds, getPosition(), end);
+            mMoving = true;
             while (!interpo.isFinished())
             {
                 setPosition(interpo.getValueAsVector2());
@@ -133,6 +137,7 @@ namespace zaltevik
                 if (move != mMoveCount) yield break;
             }
             setPosition(end);
+            mMoving = false;
             mVisible = false;
             if (_onFinished != null)
             {
@@ -142,7 +147,7 @@ namespace zaltevik
 
         /// <summary>
         /// After the delay, shows the widget and slides it back to its initial position. A later
-        /// move stops this one.
+        /// move stops this one. A sliding widget takes no touch.
         /// </summary>
         public IEnumerator MoveBackInside(float _seconds, Interpolator.OnFinished _onFinished, float _delay, INTERPOLATOR _interpolator)
         {
@@ -153,6 +158,7 @@ namespace zaltevik
                 if (move != mMoveCount) yield break;
             }
             mVisible = true;
+            mMoving = true;
             Vector2 end = new Vector2(mInitialRect.x, mInitialRect.y);
             Interpolator interpo = createInterpolator(_interpolator, _seconds, getPosition(), end);
             while (!interpo.isFinished())
@@ -162,6 +168,7 @@ namespace zaltevik
                 if (move != mMoveCount) yield break;
             }
             setPosition(end);
+            mMoving = false;
             if (_onFinished != null)
             {
                 _onFinished();
@@ -220,11 +227,11 @@ namespace zaltevik
         }
 
         /// <summary>
-        /// Called from Update each frame; a hidden widget takes no touch.
+        /// Called from Update each frame; a hidden or sliding widget takes no touch.
         /// </summary>
         public void processTouch()
         {
-            if (mVisible)
+            if (mVisible && !mMoving)
             {
                 processWidgetTouch();
             }
