@@ -246,15 +246,9 @@ public class AnimateAngelScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This starts both the burnt sequence and a second fly coroutine with delay, so two force
-	/// loops run on the same body.
+	/// Starts the burnt sequence, which ends with the angel's only flight.
 	/// </summary>
 	public void launchAnimationBurntAngel(){
 		StartCoroutine(angelBurntAnimation());
-		
-		//Calcul raodmly the force
-		float yForce = (Random.value +1) * 50 + 100;
-		
-		StartCoroutine(angelFlyAnimation(new Vector3(Time.deltaTime*45, yForce, 0f)));
 	}
 }

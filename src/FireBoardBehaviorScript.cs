@@ -76,17 +76,17 @@ public class FireBoardBehaviorScript : MonoBehaviour {
 				{
 					if(fireInstanciation.transform.GetChild(i).transform.GetComponent<ParticleEmitter>())
 					{
-						fireInstanciation.transform.GetChild(0).GetComponent<ParticleEmitter>().rndVelocity = new Vector3(1.0f , fireInstanciation.transform.GetChild(0).GetComponent<ParticleEmitter>().rndVelocity.y, fireInstanciation.transform.GetChild(0).GetComponent<ParticleEmitter>().rndVelocity.z);
+						fireInstanciation.transform.GetChild(i).GetComponent<ParticleEmitter>().rndVelocity = new Vector3(1.0f , fireInstanciation.transform.GetChild(i).GetComponent<ParticleEmitter>().rndVelocity.y, fireInstanciation.transform.GetChild(i).GetComponent<ParticleEmitter>().rndVelocity.z);
 					}
 				}
 			}
 			else
 			{
-				if(this.transform.rotation.eulerAngles.z > 0)
+				if(this.transform.rotation.eulerAngles.z > 0 && this.transform.rotation.eulerAngles.z < 180)
 				{
 					fireStartUpY = this.transform.position.y - 0.2f*time;
 				}
-				if(this.transform.rotation.eulerAngles.z < 0)
+				if(this.transform.rotation.eulerAngles.z > 180)
 				{
 					fireStartUpY = this.transform.position.y + 0.2f*time;
 				}

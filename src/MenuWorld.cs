@@ -34,17 +34,17 @@ public class MenuWorld : ZaltevikMenuWorld {
 			}
 			
 			for (int i = 0 ; i < NB_ITEM_TO_DISPLAY; i++) {
-				if (i <= maxWorld) {
+				if (i + worldPosition <= maxWorld) {
 					worldIButton[i].setVisible(true);
 					worldDisabledSprite[i].setVisible(false);
 					nbTotalStarPerWorldLabel[i].setVisible(false);
 					nbStarPerWorldLabel[i].setVisible(true);
-					nbStarPerWorldLabel[i].setText(PlayerPrefs.GetInt("WORLD" + (i + 1) + "_NB_STAR", 0) + "/" + (ZaltevikGameManager.NB_LEVEL_PER_WORLD * 3));
+					nbStarPerWorldLabel[i].setText(PlayerPrefs.GetInt("WORLD" + (i + worldPosition + 1) + "_NB_STAR", 0) + "/" + (ZaltevikGameManager.NB_LEVEL_PER_WORLD * 3));
 				} else {
 					worldIButton[i].setVisible(false);
 					worldDisabledSprite[i].setVisible(true);
 					nbTotalStarPerWorldLabel[i].setVisible(true);
-					nbTotalStarPerWorldLabel[i].setText("" + (ZaltevikGameManager.NB_STAR_TO_UNLOCK_WORLD * i));
+					nbTotalStarPerWorldLabel[i].setText("" + (ZaltevikGameManager.NB_STAR_TO_UNLOCK_WORLD * (i + worldPosition)));
 					nbStarPerWorldLabel[i].setVisible(false);
 				}
 			}

@@ -124,7 +124,7 @@ public class SniperScript : MonoBehaviour {
 		foreach(Collider hit in colliders){
 			// Boards named FallingHellBoard are never pushed by the blast.
 			if(hit.rigidbody && hit.name != "FallingHellBoard")
-				hit.rigidbody.AddExplosionForce(1.5f, pos, 10.0f, 0.5f, ForceMode.Impulse);
+				hit.rigidbody.AddExplosionForce(power, pos, radius, 0.5f, ForceMode.Impulse);
 		}
 	}
 	

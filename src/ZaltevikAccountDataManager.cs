@@ -171,7 +171,7 @@ public class ZaltevikAccountDataManager : MonoBehaviour {
 		val = (val == 99) ? 0 : val;
 		currentVal = (currentVal == 99) ? 0 : currentVal;
 		if (currentVal < val) {
-			int diff = val - PlayerPrefs.GetInt("WORLD" + world + "LEVEL" + level + "_NB_STAR");
+			int diff = val - currentVal;
 			PlayerPrefs.SetInt("WORLD" + world + "_NB_STAR", PlayerPrefs.GetInt("WORLD" + world + "_NB_STAR", 0) + diff);
 			PlayerPrefs.SetInt("GAME_NB_STAR", PlayerPrefs.GetInt("GAME_NB_STAR", 0) + diff);
 			PlayerPrefs.SetInt("WORLD" + world + "LEVEL" + level + "_NB_STAR", val);

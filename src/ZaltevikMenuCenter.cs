@@ -363,7 +363,7 @@ public class ZaltevikMenuCenter : ZaltevikGUIMenuScreen {
 	//
 	protected void onAccountPressed(System.Object _command) {
         // Opening the account screen makes the app pause. The flag stops OnApplicationPause from
-        // showing the resume screen for that pause. Nothing shown here clears it again.
+        // showing the resume screen for that pause; it is cleared when the app resumes.
         zaltevikAccountLaunched = true;
 		// Play sound.
 		ZaltevikAudioManager.instance.PlaySound("bt_up", ZaltevikAudioManager.SOUND_TYPE.NORMAL);
@@ -448,12 +448,16 @@ public class ZaltevikMenuCenter : ZaltevikGUIMenuScreen {
     /// Any pause of the app shows the resume screen unless it was caused by opening the account
     /// screen.
     /// </summary>
-    void OnApplicationPause()
+    void OnApplicationPause(bool _paused)
     {
         if (zaltevikAccountLaunched == false)
         {
             // Show the resume screen.
             ZaltevikUIManager.instance.showResume();
+        }
+        else if (!_paused)
+        {
+            zaltevikAccountLaunched = false;
         }
     }
 }

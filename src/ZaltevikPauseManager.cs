@@ -60,6 +60,7 @@ public class ZaltevikPauseManager : MonoBehaviour {
 	}
 
 	public void PauseGame(){
+		savedTimeScale = Time.timeScale;
 		Time.timeScale = 0f;
 		isPaused = true;
 		ZaltevikAdManager.instance.ShowAd();

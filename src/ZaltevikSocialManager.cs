@@ -63,7 +63,7 @@ public class ZaltevikSocialManager : MonoBehaviour {
 			break;
 		case SOCIAL_NETWORK.TWITTER :
 			ZaltevikAnalyticsManager.instance.TrackEvent ("HeavenHell", "ShareTwitterMenu", "Launch", 0);
-			shareOnTwitter(getShareMessage().Replace("HeavenHell", "HeavenHell from @nelphygames"));
+			shareOnTwitter(getShareMessage().Replace("HeavenHell on", "HeavenHell from @nelphygames on"));
 			break;
 		}
 	}

@@ -110,9 +110,11 @@ public class LevelTests
 		Running();
 		Play.Do("move Angel -7 -2.6");
 		Assert.True(Until(() => ZaltevikGameManager.gameState == ZaltevikGameManager.GAME_STATE.LOST, 1), "burnt");
+		float z = GameObject.Find("Angel").transform.position.z;
 		Play.Do("wait 0.3");
 		Assert.StartsWith("angel_square_in_fire", TextureOf(GameObject.Find("Angel")));
 		Play.Do("wait 3.5");
+		Assert.Equal(z + 3, GameObject.Find("Angel").transform.position.z);	// one flight, not two
 		Assert.NotNull(Play.Drawn("img_sprite_mission_failed"));
 		Assert.Equal(3, Calls("trackEvent HeavenHell LEndLose L1EndLoseW1 0"));
 	}

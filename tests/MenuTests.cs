@@ -201,6 +201,13 @@ public class MenuTests
 		Assert.Null(GUI.records.Find(r => string.IsNullOrEmpty(r.name)));
 		Assert.True(Loop("intro_loop").isPlaying);
 		Assert.False(Loop("intro_loop").mute);
+
+		// The account screen's own pause shows no resume overlay; a later pause does.
+		Play.Tap("btn_account");
+		Play.Do("background", "foreground", "wait 0.5");
+		Assert.Null(Play.Drawn("resume"));
+		Play.Do("background");
+		Assert.NotNull(Play.Drawn("resume"));
 	}
 
 	[Fact]

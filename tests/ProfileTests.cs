@@ -59,24 +59,24 @@ public class ProfileTests : IDisposable
 	public void P3_MergeKeepsTheHigherCountSendsLocalOnesBackAndRefreshesOnlyOnChange()
 	{
 		string prefs = Play.Start();
-		foreach (var pref in new[] { ("WORLD1LEVEL1_NB_STAR", 2), ("WORLD1LEVEL2_NB_STAR", 3), ("WORLD1LEVEL5_NB_STAR", 2), ("WORLD1_NB_STAR", 7),
+		foreach (var pref in new[] { ("WORLD1LEVEL1_NB_STAR", 2), ("WORLD1LEVEL2_NB_STAR", 3), ("WORLD1LEVEL5_NB_STAR", 2), ("WORLD1LEVEL6_NB_STAR", 99), ("WORLD1_NB_STAR", 7),
 			("GAME_NB_STAR", 7), ("WORLD1MAX_LEVEL", 6), ("PREF_THX_FOR_PLAYING_REWARD", 1) })
 			PlayerPrefs.SetInt(pref.Item1, pref.Item2);
 		ZaltevikWrapper.getInstance().launchZaltevikAccount();
 		string udid = ZaltevikWrapper.getInstance().getDeviceUDID();
-		Send(udid, "1,1,3", "1,2,1", "1,4,99", "1,5,99", "2,3,2", "4,2,1");
+		Send(udid, "1,1,3", "1,2,1", "1,4,99", "1,5,99", "1,6,2", "2,3,2", "4,2,1");
 
-		// Higher count kept from either side, 99 counts as 0, the local higher ones go back to the server.
+		// Higher count kept from either side, 99 counts as 0 on both, the local higher ones go back to the server.
 		Play.Start(prefs);
 		Play.Do("wait 3");
-		Assert.Equal(new[] { 3, 3, 0, 2, 8, 2, 1, 11, 6, 3, 0, 2, 3 }, new[] { "WORLD1LEVEL1_NB_STAR", "WORLD1LEVEL2_NB_STAR", "WORLD1LEVEL4_NB_STAR",
-			"WORLD1LEVEL5_NB_STAR", "WORLD1_NB_STAR", "WORLD2_NB_STAR", "WORLD4_NB_STAR", "GAME_NB_STAR", "WORLD1MAX_LEVEL", "WORLD2MAX_LEVEL",
+		Assert.Equal(new[] { 3, 3, 0, 2, 2, 10, 2, 1, 13, 6, 3, 0, 2, 3 }, new[] { "WORLD1LEVEL1_NB_STAR", "WORLD1LEVEL2_NB_STAR", "WORLD1LEVEL4_NB_STAR",
+			"WORLD1LEVEL5_NB_STAR", "WORLD1LEVEL6_NB_STAR", "WORLD1_NB_STAR", "WORLD2_NB_STAR", "WORLD4_NB_STAR", "GAME_NB_STAR", "WORLD1MAX_LEVEL", "WORLD2MAX_LEVEL",
 			"WORLD3MAX_LEVEL", "WORLD4MAX_LEVEL", "MAX_WORLD" }.Select(k => PlayerPrefs.GetInt(k)));
-		Assert.Contains("\"world1\":\"3,3,0,99,2,0,", Get("/heavenhell/profile?udid=" + udid));
+		Assert.Contains("\"world1\":\"3,3,0,99,2,2,0,", Get("/heavenhell/profile?udid=" + udid));
 		Play.Tap("btn_play");
 		Play.Do("wait 2");
-		Assert.NotNull(Play.Drawn("Total: 11/360"));
-		Assert.NotNull(Play.Drawn("8/60"));
+		Assert.NotNull(Play.Drawn("Total: 13/360"));
+		Assert.NotNull(Play.Drawn("10/60"));
 
 		// Nothing changes now: a count changed behind the screens' back stays unseen.
 		Play.Start(prefs);
@@ -85,7 +85,19 @@ public class ProfileTests : IDisposable
 		Play.Do("wait 2.5");
 		Play.Tap("btn_play");
 		Play.Do("wait 2");
-		Assert.NotNull(Play.Drawn("Total: 11/360"));
+		Assert.NotNull(Play.Drawn("Total: 13/360"));
+
+		// A change on the server lands after the world list is scrolled: each shown world gets its own count.
+		PlayerPrefs.SetInt("WORLD1MAX_LEVEL", 19);
+		Play.OpenLevel(prefs, 1, 20, 4);
+		Send(udid, "2,1,3");
+		Play.Do("move Demon 0 -14", "move DemonFixed 2 -14", "wait 4");
+		Play.Tap("btn_popup_next");
+		Play.Do("wait 0.6");
+		Play.Tap("btn_scroll_next");
+		Play.Do("wait 1.5");
+		GUIRecord world2 = Play.Drawn("world2");
+		Assert.Contains(GUI.records, r => r.name == "5/60" && Math.Abs(r.rect.x - world2.rect.x) < 10);
 	}
 
 	[Fact]
