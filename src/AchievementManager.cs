@@ -127,9 +127,9 @@ public class AchievementManager : MonoBehaviour
 		mAchievementPanel.setOutside(ZaltevikGUIWidget.DIRECTION.BOTTOM_RIGHT);
 		
 		//Initialize achievements
-		AchievementFinishWorld levelAchievement = new AchievementFinishWorld();
+		AchievementFinishWorld finishWorldAchievement = new AchievementFinishWorld();
 		// Dictionary.Add throws on a repeated key, so every Key must be distinct.
-		achievementDictionnary.Add(AchievementFinishWorld.Key,levelAchievement );
+		achievementDictionnary.Add(AchievementFinishWorld.Key,finishWorldAchievement );
 		achievementDictionnary.Add(AchievementObtainDiamond.Key,new AchievementObtainDiamond());
 		achievementDictionnary.Add(AchievementSaveAngel.Key,new AchievementSaveAngel());
 		achievementDictionnary.Add(AchievementThrowDemon.Key,new AchievementThrowDemon());
@@ -139,9 +139,9 @@ public class AchievementManager : MonoBehaviour
 		
 		// The indices are 1-based, from 1 to coinArray.Length inclusive: a length of 5 checks 1 to
 		// 5. This runs after the panel and dictionary are set up.
-		for(int i = 1 ; i <= levelAchievement.coinArray.Length; i++)
+		for(int i = 1 ; i <= finishWorldAchievement.coinArray.Length; i++)
 		{
-			levelAchievement.checkIfAccomplished(i);
+			finishWorldAchievement.checkIfAccomplished(i);
 		}
 		
 	}

@@ -171,10 +171,10 @@ public class AnimateAngelScript : MonoBehaviour
 		
 		rigidbody.isKinematic = false;
 		
-		float random = (Random.value + 1) * 50 + 100;
+		float yForce = (Random.value + 1) * 50 + 100;
 		// Launches without wait or rotation, with one push each second and an upward force of 150
 		// to 200.
-		StartCoroutine(angelFlyAnimation(new Vector3(Time.deltaTime*350, random, 0f), false, 1f));
+		StartCoroutine(angelFlyAnimation(new Vector3(Time.deltaTime*350, yForce, 0f), false, 1f));
 	}
 	
 	
@@ -240,8 +240,8 @@ public class AnimateAngelScript : MonoBehaviour
 		
 		rigidbody.isKinematic = false;
 		
-		float random = (Random.value + 1) * 50 + 100;
-		StartCoroutine(angelFlyAnimation(new Vector3(Time.deltaTime*350, random, 0f), false, 1f));
+		float yForce = (Random.value + 1) * 50 + 100;
+		StartCoroutine(angelFlyAnimation(new Vector3(Time.deltaTime*350, yForce, 0f), false, 1f));
 		
 	}
 	

@@ -15,11 +15,11 @@ public class CharacterItemScript : MonoBehaviour {
 		
 		// Each character gets its own fresh body and head materials, so setting an outfit texture
 		// on one character never changes another.
-		Material m = ShopItemManager.instance.createEmptyMaterial("BodyMaterial");
-		Material mHead = ShopItemManager.instance.createEmptyMaterial("HeadMaterial");
+		Material bodyMaterial = ShopItemManager.instance.createEmptyMaterial("BodyMaterial");
+		Material headMaterial = ShopItemManager.instance.createEmptyMaterial("HeadMaterial");
 		
-		mCharacterBodyItem.renderer.sharedMaterial = m;
-		mCharacterHeadItem.renderer.sharedMaterial = mHead;
+		mCharacterBodyItem.renderer.sharedMaterial = bodyMaterial;
+		mCharacterHeadItem.renderer.sharedMaterial = headMaterial;
 		
 		AssignOutfitTextures();
 

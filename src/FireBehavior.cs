@@ -48,12 +48,12 @@ public class FireBehavior : MonoBehaviour {
 	{
 		for(int i =0; i< _mBoardsGameObjects.Length; i++)
 		{
-			for(int y =0; y < _mBoardsGameObjects.Length; y++)
+			for(int j =0; j < _mBoardsGameObjects.Length; j++)
 			{
-				if(_mBoardsGameObjects[i].transform.position.y > _mBoardsGameObjects[y].transform.position.y)
+				if(_mBoardsGameObjects[i].transform.position.y > _mBoardsGameObjects[j].transform.position.y)
 				{
-					mBoard =_mBoardsGameObjects[y];
-					_mBoardsGameObjects[y] = _mBoardsGameObjects[i];
+					mBoard =_mBoardsGameObjects[j];
+					_mBoardsGameObjects[j] = _mBoardsGameObjects[i];
 					_mBoardsGameObjects[i] = mBoard;
 				}
 			}

@@ -102,12 +102,10 @@ public class GameGUIManager : MyZaltevikGameGUIManager
 		new ZaltevikGUIImageButton(true, this.mPanelPopupCongratulation, new Vector2( 0.275f,0.93f), 0.11f, "popups/btn_heyzap", "popups/btn_heyzap", this.onHeyzapButtonPressed);
 		new ZaltevikGUIImageButton(true, this.mPanelPopupCongratulation, new Vector2( 0.385f,0.93f), 0.11f, "popups/btn_social_twitter", "popups/btn_social_twitter_pressed", this.onTwitterButtonPressed);
 		new ZaltevikGUIImageButton(true, this.mPanelPopupCongratulation, new Vector2( 0.495f,0.93f), 0.11f, "popups/btn_social_facebook", "popups/btn_social_facebook_pressed", this.onFacebookButtonPressed);
-		// The variable is reused for the congratulation popup's own shop button. The fail popup's
-		// button is already built and kept by the panel.
-		btnShopFail = new ZaltevikGUIImageButton(true, this.mPanelPopupCongratulation, new Vector2( 0.605f,0.93f), 0.11f, textureNoMoreAds, textureNoMoreAdsPressed, this.onShopPressed,0);
+		ZaltevikGUIImageButton btnShopCongratulation = new ZaltevikGUIImageButton(true, this.mPanelPopupCongratulation, new Vector2( 0.605f,0.93f), 0.11f, textureNoMoreAds, textureNoMoreAdsPressed, this.onShopPressed,0);
 		
 		//for bigger touch area for the home/replay/shop buttons
-		btnShopFail.setTouchableRect(.01f,-.05f, 1f, 1.1f);
+		btnShopCongratulation.setTouchableRect(.01f,-.05f, 1f, 1.1f);
 		btnNext.setTouchableRect(.05f,.05f, .92f, .89f);
 		btnReplay.setTouchableRect(.05f,.05f, .92f, .89f);
 		btnHome.setTouchableRect(.05f,.05f, .92f, .89f);

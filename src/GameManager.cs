@@ -33,7 +33,7 @@ public class GameManager : MyZaltevikGameManager
 	
 	public void customDisplayAd()
 	{
-		var showAd = false;
+		var hideAd = false;
 		// On screens 1024 px or wider, ShowAd is always called. Below that width, the listed
 		// world/level pairs call HideAd and all others call ShowAd.
 		if(Screen.width < 1024){
@@ -41,7 +41,7 @@ public class GameManager : MyZaltevikGameManager
 				if(ZaltevikGameManager.CURRENT_LEVEL == 1 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 4 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 5){
-					showAd = true;
+					hideAd = true;
 				}
 			}else if(ZaltevikGameManager.CURRENT_WORLD == 2){
 				if(ZaltevikGameManager.CURRENT_LEVEL == 3 ||
@@ -52,13 +52,13 @@ public class GameManager : MyZaltevikGameManager
 				   ZaltevikGameManager.CURRENT_LEVEL == 15 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 16 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 17){
-					showAd = true;
+					hideAd = true;
 				}
 			}else if(ZaltevikGameManager.CURRENT_WORLD == 3){
 				if(ZaltevikGameManager.CURRENT_LEVEL == 6 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 14 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 18){
-					showAd = true;
+					hideAd = true;
 				}
 			}else if(ZaltevikGameManager.CURRENT_WORLD == 4){
 				if(ZaltevikGameManager.CURRENT_LEVEL == 5 ||
@@ -69,7 +69,7 @@ public class GameManager : MyZaltevikGameManager
 				   ZaltevikGameManager.CURRENT_LEVEL == 17 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 19 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 20){
-					showAd = true;
+					hideAd = true;
 				}
 			}else if(ZaltevikGameManager.CURRENT_WORLD == 5){
 				if(ZaltevikGameManager.CURRENT_LEVEL == 2 ||
@@ -79,7 +79,7 @@ public class GameManager : MyZaltevikGameManager
 				   ZaltevikGameManager.CURRENT_LEVEL == 12 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 14 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 20){
-					showAd = true;
+					hideAd = true;
 				}
 			}else if(ZaltevikGameManager.CURRENT_WORLD == 6){
 				if(ZaltevikGameManager.CURRENT_LEVEL == 6 ||
@@ -87,13 +87,12 @@ public class GameManager : MyZaltevikGameManager
 				   ZaltevikGameManager.CURRENT_LEVEL == 11 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 15 ||
 				   ZaltevikGameManager.CURRENT_LEVEL == 19){
-					showAd = true;
+					hideAd = true;
 				}
 			}
 		}
 		
-		// showAd true calls HideAd, and false calls ShowAd.
-		if(showAd){
+		if(hideAd){
 			ZaltevikAdManager.instance.HideAd();
 		}else{
 			ZaltevikAdManager.instance.ShowAd();

@@ -50,23 +50,23 @@ public class MenuAchievements : ZaltevikGUIMenuScreen
             // land in these branches.
             if (a.Value.GetType().IsSubclassOf(typeof(AchievementCount)))
             {
-                AchievementCount temp = (AchievementCount)a.Value;
+                AchievementCount countAchievement = (AchievementCount)a.Value;
 
-                for (int i = 0; i < temp.goalArray.Length; i++)
-                    achievementList.Add(new Achievement(a.Value.icon, temp.descriptionArray[i], temp.coinArray[i], temp.getStatus(i)));
+                for (int i = 0; i < countAchievement.goalArray.Length; i++)
+                    achievementList.Add(new Achievement(a.Value.icon, countAchievement.descriptionArray[i], countAchievement.coinArray[i], countAchievement.getStatus(i)));
             }
             else if (a.Value.GetType().IsSubclassOf(typeof(AchievementBasic)))
             {
-                AchievementBasic temp = (AchievementBasic)a.Value;
-                achievementList.Add(new Achievement(a.Value.icon, a.Value.description, a.Value.coin, temp.getStatus()));
+                AchievementBasic basicAchievement = (AchievementBasic)a.Value;
+                achievementList.Add(new Achievement(a.Value.icon, a.Value.description, a.Value.coin, basicAchievement.getStatus()));
             }
             else if (a.Value.GetType() == typeof(AchievementFinishWorld))
             {
-                AchievementFinishWorld temp = (AchievementFinishWorld)a.Value;
+                AchievementFinishWorld finishWorldAchievement = (AchievementFinishWorld)a.Value;
                 // getStatus here is indexed from 1 while the arrays are indexed from 0, so row i
                 // reads status i + 1.
-                for (int i = 0; i < temp.coinArray.Length; i++)
-                    achievementList.Add(new Achievement(a.Value.icon, temp.descriptionArray[i], temp.coinArray[i], temp.getStatus(i + 1)));
+                for (int i = 0; i < finishWorldAchievement.coinArray.Length; i++)
+                    achievementList.Add(new Achievement(a.Value.icon, finishWorldAchievement.descriptionArray[i], finishWorldAchievement.coinArray[i], finishWorldAchievement.getStatus(i + 1)));
             }
         }
 

@@ -99,9 +99,9 @@ public class MenuLevel : ZaltevikMenuLevel
 	
 	public override void onLevelPressed (object _command)
 	{
-		int _worldIndex = (int) _command;
+		int levelIndex = (int) _command;
 		// Command is the zero-based cell index, so level numbers start at 1.
-		ZaltevikGameManager.CURRENT_LEVEL = _worldIndex+1;
+		ZaltevikGameManager.CURRENT_LEVEL = levelIndex+1;
         ZaltevikUIManager.instance.startLoadScene("WorldXLevelY");
 	}
 }

@@ -207,24 +207,24 @@ public class MenuShop : ZaltevikGUIMenuScreen
         mPanelHead = new ZaltevikGUIPanel(true, mPanelItem, new Vector2(0.1f, 0.15f), new Vector2(0.8f, 0.4f));
         new ZaltevikGUISprite(true, mPanelHead, new Vector2(-0.275f, -0.135f), 1.5f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_rectangle"));
         new ZaltevikGUISprite(true, mPanelHead, new Vector2(-0.07f, -0.333f), 0.23f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_head"));
-        Rect[] rects = ZaltevikGUIUtil.RectQuadrillageInRect(mPanelHead.rect, 1, NB_ITEM_TO_DISPLAY, 0f);
-        ZaltevikGUIPanel[] mPanelHeadTmp = new ZaltevikGUIPanel[4];
-        for (int i = 0; i < rects.Length; i++)
+        Rect[] headRects = ZaltevikGUIUtil.RectQuadrillageInRect(mPanelHead.rect, 1, NB_ITEM_TO_DISPLAY, 0f);
+        ZaltevikGUIPanel[] headSlotPanels = new ZaltevikGUIPanel[4];
+        for (int i = 0; i < headRects.Length; i++)
         {
             // The item lists must already be filled here, which is why onDressUpAngelPressed runs
             // earlier in this method. Each list needs at least four entries or this cast fails on
             // the index.
             ShopItem shopItem = (ShopItem)shopItemHeadArray[i];
-            mPanelHeadTmp[i] = new ZaltevikGUIPanel(true, mPanelHead, rects[i]);
-            mBgItem[i] = new ZaltevikGUISprite(true, mPanelHeadTmp[i], new Vector2(-0.1f, -0f), 1f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/bg_item"));
-            mItemHead[i] = new ZaltevikGUIImageButton(true, mPanelHeadTmp[i], new Vector2(-0.37f, -0.1f), 1.5f, shopItem.texture, null, null);
+            headSlotPanels[i] = new ZaltevikGUIPanel(true, mPanelHead, headRects[i]);
+            mBgItem[i] = new ZaltevikGUISprite(true, headSlotPanels[i], new Vector2(-0.1f, -0f), 1f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/bg_item"));
+            mItemHead[i] = new ZaltevikGUIImageButton(true, headSlotPanels[i], new Vector2(-0.37f, -0.1f), 1.5f, shopItem.texture, null, null);
             mItemHead[i].setOnButtonTouched(new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadTouched));
             mItemHead[i].setOnButtonReleased(new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadReleased));
             mItemHead[i].setCommand(shopItem);
             mItemHead[i].setTouchableRect(0.25f, 0.2f, 0.5f, 0.5f);
-            mItemHeadButton[i] = new ZaltevikGUIImageButton(true, mPanelHeadTmp[i], new Vector2(-0.1f, 0.4f), 1, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin_pressed"), new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadPressed), shopItem);
+            mItemHeadButton[i] = new ZaltevikGUIImageButton(true, headSlotPanels[i], new Vector2(-0.1f, 0.4f), 1, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin_pressed"), new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadPressed), shopItem);
             mItemHeadButton[i].setTouchableRect(0.1f, 0.3f, 0.8f, 0.4f);
-            mItemHeadNbCoinsLabel[i] = new ZaltevikGUILabel(mPanelHeadTmp[i], new Vector2(-0.45f, 0.17f), new Vector2(1f, 1f), shopItem.price.ToString(), ZaltevikGUILabel.LabelSize.SMALL);
+            mItemHeadNbCoinsLabel[i] = new ZaltevikGUILabel(headSlotPanels[i], new Vector2(-0.45f, 0.17f), new Vector2(1f, 1f), shopItem.price.ToString(), ZaltevikGUILabel.LabelSize.SMALL);
             mItemHeadNbCoinsLabel[i].setTextColor(new Color(0.22f, 0.31f, 0.12f, 1));
             mItemHeadNbCoinsLabel[i].setTextAnchor(TextAnchor.MiddleRight);
         }
@@ -233,25 +233,25 @@ public class MenuShop : ZaltevikGUIMenuScreen
         mPanelBody = new ZaltevikGUIPanel(true, mPanelItem, new Vector2(0.1f, 0.565f), new Vector2(0.8f, 0.4f));
         new ZaltevikGUISprite(true, mPanelBody, new Vector2(-0.275f, -0.135f), 1.5f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_rectangle"));
         new ZaltevikGUISprite(true, mPanelBody, new Vector2(-0.07f, -0.333f), 0.23f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_body"));
-        Rect[] rects2 = ZaltevikGUIUtil.RectQuadrillageInRect(mPanelBody.rect, 1, NB_ITEM_TO_DISPLAY, 0f);
-        ZaltevikGUIPanel[] mPanelBodyTmp = new ZaltevikGUIPanel[4];
-        for (int i = 0; i < rects2.Length; i++)
+        Rect[] bodyRects = ZaltevikGUIUtil.RectQuadrillageInRect(mPanelBody.rect, 1, NB_ITEM_TO_DISPLAY, 0f);
+        ZaltevikGUIPanel[] bodySlotPanels = new ZaltevikGUIPanel[4];
+        for (int i = 0; i < bodyRects.Length; i++)
         {
             ShopItem shopItem = (ShopItem)shopItemBodyArray[i];
-            mPanelBodyTmp[i] = new ZaltevikGUIPanel(true, mPanelBody, rects2[i]);
+            bodySlotPanels[i] = new ZaltevikGUIPanel(true, mPanelBody, bodyRects[i]);
             // mBgItem is shared with the head loop, so after this loop it holds only the body
             // backgrounds.
-            mBgItem[i] = new ZaltevikGUISprite(true, mPanelBodyTmp[i], new Vector2(-0.1f, -0f), 1f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/bg_item"));
-            mItemBody[i] = new ZaltevikGUIImageButton(true, mPanelBodyTmp[i], new Vector2(-0.54f, -0.29f), 1.85f, shopItem.texture, null, null);
+            mBgItem[i] = new ZaltevikGUISprite(true, bodySlotPanels[i], new Vector2(-0.1f, -0f), 1f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/bg_item"));
+            mItemBody[i] = new ZaltevikGUIImageButton(true, bodySlotPanels[i], new Vector2(-0.54f, -0.29f), 1.85f, shopItem.texture, null, null);
             mItemBody[i].setOnButtonTouched(new ZaltevikGUIImageButton.buttonPressedCB(onItemBodyTouched));
             mItemBody[i].setOnButtonReleased(new ZaltevikGUIImageButton.buttonPressedCB(onItemBodyReleased));
             mItemBody[i].setCommand(shopItem);
             mItemBody[i].setTouchableRect(0.3f, 0.35f, 0.4f, 0.4f);
             // The callback given here is replaced by onItemBodyPressed on the first texture
             // refresh, which rebinds every slot button by panel.
-            mItemBodyButton[i] = new ZaltevikGUIImageButton(true, mPanelBodyTmp[i], new Vector2(-0.1f, 0.4f), 1, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin_pressed"), new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadPressed), shopItem);
+            mItemBodyButton[i] = new ZaltevikGUIImageButton(true, bodySlotPanels[i], new Vector2(-0.1f, 0.4f), 1, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_nbr_coin_pressed"), new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadPressed), shopItem);
             mItemBodyButton[i].setTouchableRect(0.1f, 0.3f, 0.8f, 0.4f);
-            mItemBodyNbCoinsLabel[i] = new ZaltevikGUILabel(mPanelBodyTmp[i], new Vector2(-0.45f, 0.17f), new Vector2(1f, 1f), shopItem.price.ToString(), ZaltevikGUILabel.LabelSize.SMALL);
+            mItemBodyNbCoinsLabel[i] = new ZaltevikGUILabel(bodySlotPanels[i], new Vector2(-0.45f, 0.17f), new Vector2(1f, 1f), shopItem.price.ToString(), ZaltevikGUILabel.LabelSize.SMALL);
             mItemBodyNbCoinsLabel[i].setTextColor(new Color(0.22f, 0.31f, 0.12f, 1));
             mItemBodyNbCoinsLabel[i].setTextAnchor(TextAnchor.MiddleRight);
         }
@@ -557,28 +557,28 @@ public class MenuShop : ZaltevikGUIMenuScreen
             // sprites before the four slot panels, hence i + 2, and inside a slot, index 1 is the
             // item image and index 2 is the price/buy/equip button, with the background sprite at
             // 0. Adding or reordering widgets in InitItemInterface breaks these casts.
-            ZaltevikGUIImageButton bodyItemButton = (ZaltevikGUIImageButton)((ZaltevikGUIPanel)iPanel.getChildren()[i + 2]).getChildren()[1];
-            ZaltevikGUIImageButton couponItemButton = (ZaltevikGUIImageButton)((ZaltevikGUIPanel)iPanel.getChildren()[i + 2]).getChildren()[2];
+            ZaltevikGUIImageButton itemImageButton = (ZaltevikGUIImageButton)((ZaltevikGUIPanel)iPanel.getChildren()[i + 2]).getChildren()[1];
+            ZaltevikGUIImageButton itemStatusButton = (ZaltevikGUIImageButton)((ZaltevikGUIPanel)iPanel.getChildren()[i + 2]).getChildren()[2];
 
-            bodyItemButton.setTexture(item.texture);
+            itemImageButton.setTexture(item.texture);
             switch(item.status)
             {
                 case ShopItem.Status.STATUS_NONE:
-                    couponItemButton.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_buy"), null);
+                    itemStatusButton.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_buy"), null);
                     if(iHead)
                         mItemHeadNbCoinsLabel[i].setText(item.price.ToString());
                     else
                         mItemBodyNbCoinsLabel[i].setText(item.price.ToString());
                     break;
                 case ShopItem.Status.STATUS_BOUGHT:
-                    couponItemButton.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_equip"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_equip_pressed"));
+                    itemStatusButton.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_equip"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_equip_pressed"));
                     if(iHead)
                         mItemHeadNbCoinsLabel[i].setText(string.Empty);
                     else
                         mItemBodyNbCoinsLabel[i].setText(string.Empty);
                     break;
                 case ShopItem.Status.STATUS_EQUIPED:
-                    couponItemButton.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_selected"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_selected"));
+                    itemStatusButton.setTextures(ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_selected"), ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/btn_selected"));
                     if(iHead)
                         mItemHeadNbCoinsLabel[i].setText(string.Empty);
                     else
@@ -587,11 +587,11 @@ public class MenuShop : ZaltevikGUIMenuScreen
             }
 
             if(iHead)
-                couponItemButton.setOnButtonPressed(new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadPressed));
+                itemStatusButton.setOnButtonPressed(new ZaltevikGUIImageButton.buttonPressedCB(onItemHeadPressed));
             else
-                couponItemButton.setOnButtonPressed(new ZaltevikGUIImageButton.buttonPressedCB(onItemBodyPressed));
-            couponItemButton.setCommand(item);
-            bodyItemButton.setCommand(item);
+                itemStatusButton.setOnButtonPressed(new ZaltevikGUIImageButton.buttonPressedCB(onItemBodyPressed));
+            itemStatusButton.setCommand(item);
+            itemImageButton.setCommand(item);
         }
         mSpriteHead.setTexture(this.isAngelSelected ? ShopItemManager.instance.angelHeadTexture : ShopItemManager.instance.demonHeadTexture);
         mSpriteBody.setTexture(this.isAngelSelected ? ShopItemManager.instance.angelBodyTexture : ShopItemManager.instance.demonBodyTexture);
@@ -844,8 +844,8 @@ public class MenuShop : ZaltevikGUIMenuScreen
     /// </summary>
     void onBuyCoinsPressed( object _cmd )
     {
-        int iAmmount = (int)_cmd;
-        switch(iAmmount)
+        int coinPack = (int)_cmd;
+        switch(coinPack)
         {
             case 1:
                 ZaltevikWrapper.getInstance().startInAppDialog("buy_coins_5000");

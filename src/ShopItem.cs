@@ -24,10 +24,10 @@ public class ShopItem {
 		mIsSquare = iSquare;
 		// Stored values are 0 for none, 1 for bought and 2 for equipped; any other value reads as
 		// none.
-		var st = PlayerPrefs.GetInt(mKey, 0);
-		if (st == 1) 
+		var savedStatus = PlayerPrefs.GetInt(mKey, 0);
+		if (savedStatus == 1) 
 			mStatus = Status.STATUS_BOUGHT;
-		else if (st == 2)
+		else if (savedStatus == 2)
 			mStatus = Status.STATUS_EQUIPED;
 		else
 			mStatus = Status.STATUS_NONE;

@@ -32,10 +32,10 @@ public class ShopItemManager : MonoBehaviour
 				// If the ShopItemManager object still hasn't been found, we automatically create one in the scene.
 				if (ad_Instance == null) {
 					ZaltevikUtil.showLog("Could not locate an ShopItemManager object. Creating one...");
-					var ins = GameObject.Find("UIManager");
-					if (ins == null)
-						ins = new GameObject("ShopItemManager");
-					ad_Instance = ins.AddComponent(typeof(ShopItemManager)) as ShopItemManager;
+					GameObject obj = GameObject.Find("UIManager");
+					if (obj == null)
+						obj = new GameObject("ShopItemManager");
+					ad_Instance = obj.AddComponent(typeof(ShopItemManager)) as ShopItemManager;
 				}
 			}
 			

@@ -67,12 +67,12 @@ public class ZaltevikAudioManager : MonoBehaviour {
 		}
 		// Each sound gets its own child object. The name ends in the type tag, and lookup, muting
 		// and unpausing all find sounds by that name.
-		GameObject tmp = new GameObject ("Audio: " + _name);
+		GameObject soundObject = new GameObject ("Audio: " + _name);
 
-		tmp.transform.position = transform.position;
-		tmp.transform.parent = transform;
+		soundObject.transform.position = transform.position;
+		soundObject.transform.parent = transform;
 		
-		AudioSource tmpAudio = tmp.AddComponent<AudioSource>();
+		AudioSource tmpAudio = soundObject.AddComponent<AudioSource>();
 		AudioClip tmpClip = listSound[_name];
 		
 		tmpAudio.clip = tmpClip;
@@ -82,31 +82,31 @@ public class ZaltevikAudioManager : MonoBehaviour {
 
 		switch (_soundType) {
 		case SOUND_TYPE.NORMAL :
-			tmp.name += "_sound_normal";
+			soundObject.name += "_sound_normal";
 			tmpAudio.mute = !soundEnabled;
 			// Normal sounds remove themselves after one play of the clip.
 			Destroy(tmpAudio.gameObject, tmpClip.length);
 			break;
 		case SOUND_TYPE.LOOP :
-			tmp.name += "_sound_loop";
+			soundObject.name += "_sound_loop";
 			tmpAudio.volume = 1.0f;
 			tmpAudio.loop = true;
 			tmpAudio.mute = !musicEnabled;
 			// Only one loop per name can exist, so a second request is dropped. Loops never
 			// destroy themselves; they end only through DestroySoundFromName or DestroyAllSounds.
-			if(getSoundFromName(tmp, SOUND_TYPE.LOOP, _name) != null){
-				Destroy(tmp);
+			if(getSoundFromName(soundObject, SOUND_TYPE.LOOP, _name) != null){
+				Destroy(soundObject);
 				ZaltevikUtil.showLog("The sound " + _name + " already exist as a loop", 1);
 				return;
 			}
 			break;
 		case SOUND_TYPE.INTERRUPTABLE :
-			tmp.name += "_sound_interruptable";
+			soundObject.name += "_sound_interruptable";
 			tmpAudio.mute = !soundEnabled;
-			if(getSoundFromName(tmp, SOUND_TYPE.INTERRUPTABLE, _name) != null){
+			if(getSoundFromName(soundObject, SOUND_TYPE.INTERRUPTABLE, _name) != null){
 				// Restarts an interruptable sound: the older copy with the same name is stopped by
 				// destroying it before the new one plays.
-				Destroy(getSoundFromName(tmp, SOUND_TYPE.INTERRUPTABLE, _name));
+				Destroy(getSoundFromName(soundObject, SOUND_TYPE.INTERRUPTABLE, _name));
 			}
 			Destroy(tmpAudio.gameObject, tmpClip.length);
 			break;
@@ -155,9 +155,9 @@ public class ZaltevikAudioManager : MonoBehaviour {
 	//Destroy all gameObject that have SoundController as a Parent
 	public void DestroyAllSounds(){
 		for(int i = 0; i<gameObject.transform.GetChildCount(); i++){
-			AudioSource test = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
-			test.Stop();
-			Destroy(test.gameObject);
+			AudioSource audioSource = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
+			audioSource.Stop();
+			Destroy(audioSource.gameObject);
 		}
 	}
 	
@@ -174,39 +174,39 @@ public class ZaltevikAudioManager : MonoBehaviour {
 	//Mute all the sound
 	private void MuteAllSounds(){
 		for(int i = 0; i<gameObject.transform.GetChildCount(); i++){
-			AudioSource test = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
-			test.mute = true;
+			AudioSource audioSource = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
+			audioSource.mute = true;
 		}
 	}
 	
 	//Unmute all the sound
 	private void UnMuteAllSounds(){
 		for(int i = 0; i<gameObject.transform.GetChildCount(); i++){
-			AudioSource test = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
-			test.mute = false;
+			AudioSource audioSource = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
+			audioSource.mute = false;
 		}
 	}
 	
 	//Pause the sound (usefull at least to mute the sound when the application is paused
 	public void PauseAllSounds(){
 		for(int i = 0; i<gameObject.transform.GetChildCount(); i++){
-			AudioSource test = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
-			test.mute = true;
-			test.Pause();
+			AudioSource audioSource = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
+			audioSource.mute = true;
+			audioSource.Pause();
 		}
 	}
 	
 	//Unpause the audio
 	public void UnPauseAllSounds(){
 		for(int i = 0; i<gameObject.transform.GetChildCount(); i++){
-			AudioSource test = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
+			AudioSource audioSource = gameObject.transform.GetChild(i).gameObject.GetComponent<AudioSource>();
 			// Mute state comes back from the sound and music settings, not from setMute. Play also
 			// restarts sources that were never paused.
-			test.Play();
+			audioSource.Play();
 			if(gameObject.transform.GetChild(i).gameObject.name.Contains(getTagFromSoundType(SOUND_TYPE.INTERRUPTABLE)) || gameObject.transform.GetChild(i).gameObject.name.Contains(getTagFromSoundType(SOUND_TYPE.NORMAL))){
-				test.mute = !soundEnabled;
+				audioSource.mute = !soundEnabled;
 			}else if(gameObject.transform.GetChild(i).gameObject.name.Contains(getTagFromSoundType(SOUND_TYPE.LOOP))){
-				test.mute = !musicEnabled;
+				audioSource.mute = !musicEnabled;
 			}
 		}
 	}

@@ -41,12 +41,12 @@ public class ZaltevikTextureManager {
 		if (path == null)
 			return null;
 		
-		Texture2D tmp = (Texture2D)Resources.Load (path, typeof(Texture2D));
-		if (_defaultImage && !tmp) {
+		Texture2D texture = (Texture2D)Resources.Load (path, typeof(Texture2D));
+		if (_defaultImage && !texture) {
 			ZaltevikUtil.showLog("Texture at path '"+path+"' doesn't exist...",1);
-			tmp = (Texture2D)Resources.Load ("icon_prilaro", typeof(Texture2D));
+			texture = (Texture2D)Resources.Load ("icon_prilaro", typeof(Texture2D));
 		}
 		
-		return tmp;
+		return texture;
 	}
 }

@@ -189,10 +189,10 @@ public class ZaltevikUIManager : MonoBehaviour {
         float currentOpacity = currentFaderOpacity;
         float startTime = Time.realtimeSinceStartup;
         // Reciprocal of the duration, so elapsed times it gives progress from 0 to 1.
-        float durationVal = 1 / duration;
+        float inverseDuration = 1 / duration;
         while (Time.realtimeSinceStartup - startTime < duration)
         {
-            currentFaderOpacity = Mathf.SmoothStep(currentOpacity, targetVal, (Time.realtimeSinceStartup - startTime) * durationVal);
+            currentFaderOpacity = Mathf.SmoothStep(currentOpacity, targetVal, (Time.realtimeSinceStartup - startTime) * inverseDuration);
             yield return null;
         }
         currentFaderOpacity = targetVal;
