@@ -92,9 +92,9 @@ public class ZaltevikGameGUIManager : MonoBehaviour
         textureGameButtonReplayPressed = ZaltevikTextureManager.GetTexture(_replayButtonPressed);
     }
     
-    protected virtual void setTexturePopupGameButtons(string _homeButton, string _homeButtonReplay, string _replayButton, string _replayButtonPressed, string _nextButton, string _nextButtonPressed) {
+    protected virtual void setTexturePopupGameButtons(string _homeButton, string _homeButtonPressed, string _replayButton, string _replayButtonPressed, string _nextButton, string _nextButtonPressed) {
         texturePopupButtonHome = ZaltevikTextureManager.GetTexture(_homeButton);
-        texturePopupButtonHomePressed = ZaltevikTextureManager.GetTexture(_homeButtonReplay);
+        texturePopupButtonHomePressed = ZaltevikTextureManager.GetTexture(_homeButtonPressed);
         texturePopupButtonReplay = ZaltevikTextureManager.GetTexture(_replayButton);
         texturePopupButtonReplayPressed = ZaltevikTextureManager.GetTexture(_replayButtonPressed);
         texturePopupButtonNext = ZaltevikTextureManager.GetTexture(_nextButton);

@@ -11,17 +11,17 @@ namespace zaltevik {
 	
 		public ElasticInterpolator() {}
 		
-		public ElasticInterpolator(float _speed, float _start, float _end, float _damping, float _omega, OnFinished _cb) : base(_speed, _cb) {
+		public ElasticInterpolator(float _duration, float _start, float _end, float _damping, float _omega, OnFinished _cb) : base(_duration, _cb) {
 			initElasticInterpolator(_damping, _omega);
 			defineFloatInterpolator(_start, _end);
 		}
 		
-		public ElasticInterpolator(float _speed, Vector2 _start, Vector2 _end, float _damping, float _omega, OnFinished _cb) : base(_speed, _cb) {
+		public ElasticInterpolator(float _duration, Vector2 _start, Vector2 _end, float _damping, float _omega, OnFinished _cb) : base(_duration, _cb) {
 			initElasticInterpolator(_damping, _omega);
 			defineVector2Interpolator(_start, _end);
 		}
 		
-		public ElasticInterpolator(float _speed, Vector3 _start, Vector3 _end, float _damping, float _omega, OnFinished _cb) : base(_speed, _cb) {
+		public ElasticInterpolator(float _duration, Vector3 _start, Vector3 _end, float _damping, float _omega, OnFinished _cb) : base(_duration, _cb) {
 			initElasticInterpolator(_damping, _omega);
 			defineVector3Interpolator(_start, _end);
 		}

@@ -15,8 +15,8 @@ namespace zaltevik {
 	    
 	    public Interpolator() {}
 	
-	    public Interpolator(float _speed, OnFinished _cb) {
-	        speed = 1 / _speed;
+	    public Interpolator(float _duration, OnFinished _cb) {
+	        speed = 1 / _duration;
 	        cbOnFinished = _cb;
 	        step = 0;
 	    }
