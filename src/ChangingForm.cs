@@ -15,13 +15,13 @@ public class ChangingForm : MonoBehaviour {
 	{
 		if(tag.Equals("Angel"))
 		{
-			AnimateAngelScript mAnimateAngelScript = (AnimateAngelScript) GetComponent<AnimateAngelScript>();
+			AnimateAngelScript mAnimateAngelScript = GetComponent<AnimateAngelScript>();
 			mAnimateAngelScript.angelWings.transform.position = mAnimateAngelScript.angelWings.transform.position + new Vector3(0.0f,0.0f, -0.2f - Random.value/10);
 		}
 		
 		// Both colliders must exist on the object; SetBox and SetBall swap which one is solid.
-		mSphereCollider = (SphereCollider) gameObject.GetComponent<SphereCollider>();
-		mBoxCollider  = (BoxCollider) gameObject.GetComponent<BoxCollider>();
+		mSphereCollider = gameObject.GetComponent<SphereCollider>();
+		mBoxCollider  = gameObject.GetComponent<BoxCollider>();
 		if(isBox)
 			SetBox();
 		else

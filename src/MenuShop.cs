@@ -28,8 +28,8 @@ public class MenuShop : ZaltevikGUIMenuScreen
     private ZaltevikGUIImageButton mItemButton;
     private ZaltevikGUIImageButton mBuyCoinsButton;
     private ZaltevikGUIImageButton mNoMoreAdsButton;
-    private ZaltevikGUIImageButton[] mItemBodyButton = new ZaltevikGUIImageButton[4];
-    private ZaltevikGUIImageButton[] mItemHeadButton = new ZaltevikGUIImageButton[4];
+    private ZaltevikGUIImageButton[] mItemBodyButton = new ZaltevikGUIImageButton[NB_ITEM_TO_DISPLAY];
+    private ZaltevikGUIImageButton[] mItemHeadButton = new ZaltevikGUIImageButton[NB_ITEM_TO_DISPLAY];
     private ZaltevikGUIImageButton mNextHead;
     private ZaltevikGUIImageButton mNextBody;
     private ZaltevikGUIImageButton mPreviousHead;
@@ -37,15 +37,15 @@ public class MenuShop : ZaltevikGUIMenuScreen
     private ZaltevikGUIImageButton mIButtonBack;
     private ZaltevikGUIImageButton mDressUpAngel;
     private ZaltevikGUIImageButton mDressUpDemon;
-    private ZaltevikGUILabel[] mItemHeadNbCoinsLabel = new ZaltevikGUILabel[4];
-    private ZaltevikGUILabel[] mItemBodyNbCoinsLabel = new ZaltevikGUILabel[4];
+    private ZaltevikGUILabel[] mItemHeadNbCoinsLabel = new ZaltevikGUILabel[NB_ITEM_TO_DISPLAY];
+    private ZaltevikGUILabel[] mItemBodyNbCoinsLabel = new ZaltevikGUILabel[NB_ITEM_TO_DISPLAY];
     private ZaltevikGUISprite mSpriteAngel;
     private ZaltevikGUISprite mSpriteHead;
     private ZaltevikGUISprite mSpriteBody;
-    private ZaltevikGUISprite[] mBgItem = new ZaltevikGUISprite[4];
+    private ZaltevikGUISprite[] mBgItem = new ZaltevikGUISprite[NB_ITEM_TO_DISPLAY];
     private ZaltevikGUILabel totalCoinsLabel;
-    private ZaltevikGUIImageButton[] mItemHead = new ZaltevikGUIImageButton[4];
-    private ZaltevikGUIImageButton[] mItemBody = new ZaltevikGUIImageButton[4];
+    private ZaltevikGUIImageButton[] mItemHead = new ZaltevikGUIImageButton[NB_ITEM_TO_DISPLAY];
+    private ZaltevikGUIImageButton[] mItemBody = new ZaltevikGUIImageButton[NB_ITEM_TO_DISPLAY];
 
     private const int NB_ITEM_TO_DISPLAY = 4;
     private bool isAngelSelected = true;
@@ -208,7 +208,7 @@ public class MenuShop : ZaltevikGUIMenuScreen
         new ZaltevikGUISprite(true, mPanelHead, new Vector2(-0.275f, -0.135f), 1.5f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_rectangle"));
         new ZaltevikGUISprite(true, mPanelHead, new Vector2(-0.07f, -0.333f), 0.23f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_head"));
         Rect[] headRects = ZaltevikGUIUtil.RectQuadrillageInRect(mPanelHead.rect, 1, NB_ITEM_TO_DISPLAY, 0f);
-        ZaltevikGUIPanel[] headSlotPanels = new ZaltevikGUIPanel[4];
+        ZaltevikGUIPanel[] headSlotPanels = new ZaltevikGUIPanel[NB_ITEM_TO_DISPLAY];
         for (int i = 0; i < headRects.Length; i++)
         {
             // The item lists must already be filled here, which is why onDressUpAngelPressed runs
@@ -234,7 +234,7 @@ public class MenuShop : ZaltevikGUIMenuScreen
         new ZaltevikGUISprite(true, mPanelBody, new Vector2(-0.275f, -0.135f), 1.5f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_rectangle"));
         new ZaltevikGUISprite(true, mPanelBody, new Vector2(-0.07f, -0.333f), 0.23f, ZaltevikTextureManager.GetTexture("BtnShop/BtnItem/img_body"));
         Rect[] bodyRects = ZaltevikGUIUtil.RectQuadrillageInRect(mPanelBody.rect, 1, NB_ITEM_TO_DISPLAY, 0f);
-        ZaltevikGUIPanel[] bodySlotPanels = new ZaltevikGUIPanel[4];
+        ZaltevikGUIPanel[] bodySlotPanels = new ZaltevikGUIPanel[NB_ITEM_TO_DISPLAY];
         for (int i = 0; i < bodyRects.Length; i++)
         {
             ShopItem shopItem = (ShopItem)shopItemBodyArray[i];

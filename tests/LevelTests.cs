@@ -56,7 +56,7 @@ public class LevelTests
 	{
 		// Every level of world 1 has its 3 stars already: winning one finishes the world.
 		System.Collections.Generic.List<object> entries = new System.Collections.Generic.List<object> { "GAME_NB_STAR", 60, "WORLD1_NB_STAR", 60 };
-		for (int l = 1; l <= 20; l++) entries.AddRange(new object[] { "WORLD1LEVEL" + l + "_NB_STAR", 3 });
+		for (int l = 1; l <= ZaltevikGameManager.NB_LEVEL_PER_WORLD; l++) entries.AddRange(new object[] { "WORLD1LEVEL" + l + "_NB_STAR", 3 });
 		OpenLevel(Prefs(entries.ToArray()), 1, 1);
 		Running();
 		Play.Do("move DemonFixed 2 -14");
