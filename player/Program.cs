@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the part of Unity's player: builds the scenes, loads MainMenu and runs frames on the
-/// commands read from standard input (see DESIGN.md, "The player").
+/// commands read from standard input (see README.md, "Start").
 /// </summary>
 public static class Program
 {

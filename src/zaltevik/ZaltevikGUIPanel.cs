@@ -22,8 +22,7 @@ namespace zaltevik
         }
 
         /// <summary>
-        /// The trailing bool is accepted for the callers; none shows a use for it, so it changes
-        /// nothing.
+        /// The trailing bool changes nothing.
         /// </summary>
         public ZaltevikGUIPanel(bool _useVirtualScreen, ZaltevikGUIPanel _parent, Vector2 _position, Vector2 _size, bool _unused) : this(_useVirtualScreen, _parent, _position, _size)
         {
